@@ -1,0 +1,255 @@
+// Stand-in for the native image viewer control, which cannot be had here: the members whose
+// open issue has not landed yet. Each one throws until its issue gives it a body.
+namespace SCRIBBLELib
+{
+    using System;
+
+    public partial class ImageViewer
+    {
+        public short PrintImage(bool bShow) { throw new NotImplementedException(); }
+        public short PrintImage2Printer(string strPrintName) { throw new NotImplementedException(); }
+        public bool AddTIF(string strFileName) { throw new NotImplementedException(); }
+        public bool SaveTIF(string strFileName) { throw new NotImplementedException(); }
+        public short GetTIFCount() { throw new NotImplementedException(); }
+        public string GetTIFFileName(short iIndex) { throw new NotImplementedException(); }
+        public bool RemoveTIF(short iIndex) { throw new NotImplementedException(); }
+        public void RemoveAllTIF() { throw new NotImplementedException(); }
+        public short Image2PDF(string strSourceFile, string strPDFFile) { throw new NotImplementedException(); }
+        public void SetHashBrushValue(short iBrushStyle, uint clrForeColor, uint clrBackColor) { throw new NotImplementedException(); }
+        public void SetOutlineTextBackColor(uint clrBack) { throw new NotImplementedException(); }
+        public void SetOutlineTextBorderColor(uint clrBorder) { throw new NotImplementedException(); }
+        public void SetTextureBrushImage(string strImage) { throw new NotImplementedException(); }
+        public void AddBorder(short iBorderWidth, uint clrBorder) { throw new NotImplementedException(); }
+        public void AddGradientBorder(short iBorderWidth, uint clrColor1, uint clrColor2, short iGradientMode) { throw new NotImplementedException(); }
+        public short GetExifTagsCount() { throw new NotImplementedException(); }
+        public string GetExifTagsName(short index) { throw new NotImplementedException(); }
+        public string GetExifTagsValue(short index) { throw new NotImplementedException(); }
+        public void InvertColor() { throw new NotImplementedException(); }
+        public bool SetExifStringValue(string strTagName, string strValue) { throw new NotImplementedException(); }
+        public void Brightness(short iRed, short iGreen, short iBlue) { throw new NotImplementedException(); }
+        public void Contrast(short iValue) { throw new NotImplementedException(); }
+        public void Saturation(short iValue) { throw new NotImplementedException(); }
+        public void Hue(short iRed, short iGreen, short iBlue) { throw new NotImplementedException(); }
+        public void Gamma(double iValue) { throw new NotImplementedException(); }
+        public void Ligthness(short iRed, short iGreen, short iBlue) { throw new NotImplementedException(); }
+        public void DeSaturation() { throw new NotImplementedException(); }
+        public void Sharpen() { throw new NotImplementedException(); }
+        public void AntiNoise(short iValue) { throw new NotImplementedException(); }
+        public void Diffuse(short iValue) { throw new NotImplementedException(); }
+        public void Emboss(short iValue, short iDirection) { throw new NotImplementedException(); }
+        public void Mosaic(short iType, short iValue) { throw new NotImplementedException(); }
+        public void Monochrome(short iBrightness, uint clrColor1, uint clrColor2) { throw new NotImplementedException(); }
+        public void FocalBW(short iRadius1, short iRadius2, short iX, short iY) { throw new NotImplementedException(); }
+        public void SharpenEdge(short iValue) { throw new NotImplementedException(); }
+        public void Twirl(short iDegress) { throw new NotImplementedException(); }
+        public void Noise(short iValue, short iType) { throw new NotImplementedException(); }
+        public bool TIFDeletePage(string strFileName, short iPageNo) { throw new NotImplementedException(); }
+        public bool TIFMerge(string strTIFFile1, string strTIFFile2, string strOutputTIFFile) { throw new NotImplementedException(); }
+        public bool TIFSplit(string strSourceTIFFile, short iStartFromPageNo, string strOutputTIFFile1, string strOutputTIFFile2) { throw new NotImplementedException(); }
+        public bool TIFAddPage(string strSourceTIFFile, short iInsertAtPageNo, string strAppendTIFFile) { throw new NotImplementedException(); }
+        public bool TIFSwap(string strSourceTIFFile, short iPage1, short iPage2) { throw new NotImplementedException(); }
+        public bool SaveAnn2TextFile(string strTIFFfile, int iPageNo, string strOutputTextFile) { throw new NotImplementedException(); }
+        public bool AddAnnFromTextFile(string strTIFFfile, int iPageNo, string strAnnTextFile) { throw new NotImplementedException(); }
+        public int OCRGetRecognizedCharBottom(int iCharIndex) { throw new NotImplementedException(); }
+        public int OCRGetRecognizedCharCode(int iCharIndex) { throw new NotImplementedException(); }
+        public int OCRGetRecognizedCharConfidence(int iCharIndex) { throw new NotImplementedException(); }
+        public int OCRGetRecognizedCharCount() { throw new NotImplementedException(); }
+        public int OCRGetRecognizedCharLeft(int iCharIndex) { throw new NotImplementedException(); }
+        public int OCRGetRecognizedCharLine(int iCharIndex) { throw new NotImplementedException(); }
+        public int OCRGetRecognizedCharRight(int iCharIndex) { throw new NotImplementedException(); }
+        public int OCRGetRecognizedCharSpaces(int iCharIndex) { throw new NotImplementedException(); }
+        public int OCRGetRecognizedCharTop(int iCharIndex) { throw new NotImplementedException(); }
+        public string OCRGetRecognizedText() { throw new NotImplementedException(); }
+        public bool OCRIsRecognizing() { throw new NotImplementedException(); }
+        public bool OCRSaveRecognizedText(string strTextFile) { throw new NotImplementedException(); }
+        public void OCRSetRect(int iLeft, int iTop, int iWidth, int iHeight) { throw new NotImplementedException(); }
+        public short OCRStartScan(short iDictionaryType, string strDictionaryPath) { throw new NotImplementedException(); }
+        public void OCRStopScan() { throw new NotImplementedException(); }
+        public bool PDFExtractText(string strInputPDFFile, string strOutputTextFile, int iStartPage, int iEndPage, bool bKeepLayout, bool bKeepStreamOrder) { throw new NotImplementedException(); }
+        public void ConvertTo16bppRGB555() { throw new NotImplementedException(); }
+        public short OCR2SearchableMultipagePDF(string strPDFFile, short iDictionaryType, string strDictionaryPath) { throw new NotImplementedException(); }
+        public short OCR2SearchablePDF(string strPDFFile, short iDictionaryType, string strDictionaryPath) { throw new NotImplementedException(); }
+        public void ConvertTo16bppRGB565() { throw new NotImplementedException(); }
+        public void ConvertTo1bpp() { throw new NotImplementedException(); }
+        public void ConvertTo24bpp() { throw new NotImplementedException(); }
+        public void ConvertTo32bpp() { throw new NotImplementedException(); }
+        public void ConvertTo32bppARGB() { throw new NotImplementedException(); }
+        public void ConvertTo4bpp() { throw new NotImplementedException(); }
+        public void ConvertTo8bpp() { throw new NotImplementedException(); }
+        public void ConvertTo8bppGrayScale() { throw new NotImplementedException(); }
+        public void PDFSetPassword(string strOwnerPassword, string strUserPassword) { throw new NotImplementedException(); }
+        public void PDFSetEncryption40bit(bool bEnablePrinting, bool bEnableEditing, bool bEnableExtraction, bool bEnableModifyAnnotations) { throw new NotImplementedException(); }
+        public void PDFSetEncryption128bit(bool bEnablePrinting, bool bEnableHiQualityPrinting, bool bEnableEditing, bool bEnableExtraction, bool bEnableModifyAnnotations, bool bEnableFillForms, bool bEnableExtractionText, bool bEnableAssemblyDocument) { throw new NotImplementedException(); }
+        public short ExportTIF(string strInputFile, string strOutputFile, string strFileType, short iPageNo, short iBpp) { throw new NotImplementedException(); }
+        public void Median(short iSize) { throw new NotImplementedException(); }
+        public void Blur() { throw new NotImplementedException(); }
+        public string BarCodeGetType(short iIndex) { throw new NotImplementedException(); }
+        public short BarCodeReadFullPage() { throw new NotImplementedException(); }
+        public string BarCodeGetValue(short iIndex) { throw new NotImplementedException(); }
+        public short BarCodeReadByZone(int iLeft, int iTop, int iWidth, int iHeight) { throw new NotImplementedException(); }
+        public short BarCodeGetScore(short iIndex) { throw new NotImplementedException(); }
+        public void PDFInitAnnotation() { throw new NotImplementedException(); }
+        public int PDFAddFont(string strFontName, bool bBold, bool bItalic) { throw new NotImplementedException(); }
+        public bool PDFDrawText(int iPageNo, int iX, int iY, string strText, int iFontID, short iFontSize, short iRotation) { throw new NotImplementedException(); }
+        public bool PDFSetTextColor(short iRed, short iGreen, short iBlue) { throw new NotImplementedException(); }
+        public bool PDFEmbedFont(int iFontID) { throw new NotImplementedException(); }
+        public bool PDFDrawTextAlign(int iPageNo, int iX, int iY, string strText, int iFontID, short iFontSize, short iAlign) { throw new NotImplementedException(); }
+        public bool PDFDrawRectangle(int iPageNo, int iLeft, int iTop, int iWidth, int iHeight, short iBorderWidth, short iRedColor, short iGreenColor, short iBlueColor) { throw new NotImplementedException(); }
+        public bool PDFDrawFillRectangle(int iPageNo, int iLeft, int iTop, int iWidth, int iHeight, short iBorderWidth, short iRedColor, short iGreenColor, short iBlueColor) { throw new NotImplementedException(); }
+        public bool PDFDrawLine(int iPageNo, int iDestX1, int iDestY1, int iDestX2, int iDestY2, short iBorderWidth, short iRedColor, short iGreenColor, short iBlueColor) { throw new NotImplementedException(); }
+        public int PDFAddImageFromFile(string strImageFile) { throw new NotImplementedException(); }
+        public bool PDFLoadFromByteArray(object pBuffer, short iPageNo) { throw new NotImplementedException(); }
+        public bool TIFExportPages(string strSourceTIF, short iStartPage, short iEndPage, string strOutputDir) { throw new NotImplementedException(); }
+        public short TIFGetCompressionInfo(string strSourceTIF) { throw new NotImplementedException(); }
+        public short TIFMergeMultiFiles(string strTIFFFileList, string strOutputTIFFile, string strDelimit) { throw new NotImplementedException(); }
+        public void OCRScanTextAsync(bool bAsync) { throw new NotImplementedException(); }
+        public void DrawFillPie(int iLeft, int iTop, int iWidth, int iHeight, double iStartAngle, double iSweepAngle, uint clrColor, short iAlpha, bool bAntiAlias) { throw new NotImplementedException(); }
+        public void DrawArc(int iLeft, int iTop, int iWidth, int iHeight, short iPenWidth, short iDashStyle, double iStartAngle, double iSweepAngle, uint clrColor, short iAlpha, bool bAntiAlias) { throw new NotImplementedException(); }
+        public void DrawBezier(int iLeft1, int iTop1, int iLeft2, int iTop2, int iLeft3, int iTop3, int iLeft4, int iTop4, short iPenWidth, short iDashStyle, uint clrColor, short iAlpha, bool bAntiAlias) { throw new NotImplementedException(); }
+        public void DrawEllipse(int iX, int iY, int iWidth, int iHeight, short iPenWidth, short iDashStyle, uint clrColor, short iAlpha, bool bAntiAlias) { throw new NotImplementedException(); }
+        public void DrawLine(int iLeft1, int iTop1, int iLeft2, int iTop2, short iPenWidth, short iDashStyle, uint clrColor, short iAlpha, bool bAntiAlias) { throw new NotImplementedException(); }
+        public void DrawPie(int iLeft, int iTop, int iWidth, int iHeight, short iPenWidth, short iDashStyle, double iStartAngle, double iSweepAngle, uint clrColor, short iAlpha, bool bAntiAlias) { throw new NotImplementedException(); }
+        public void DrawRectangle(int iLeft, int iTop, int iWidth, int iHeight, short iPenWidth, short iDashStyle, uint clrColor, short iAlpha, bool bAntiAlias) { throw new NotImplementedException(); }
+        public void DrawTexturedLine(int iLeft1, int iTop1, int iLeft2, int iTop2, short iPenWidth, short iDashStyle, string strTextureFilePath, short iAlpha, bool bAntiAlias) { throw new NotImplementedException(); }
+        public void DrawFillEllipse(int iX, int iY, int iWidth, int iHeight, uint clrColor, short iAlpha, bool bAntiAlias) { throw new NotImplementedException(); }
+        public void DrawFillRectangle(int iLeft, int iTop, int iWidth, int iHeight, uint clrColor, short iAlpha, bool bAntiAlias) { throw new NotImplementedException(); }
+        public void DrawText(short iXPos, short iYPos, string strText, bool bAntiAlias) { throw new NotImplementedException(); }
+        public void ClearDrawArc() { throw new NotImplementedException(); }
+        public void ClearDrawBezier() { throw new NotImplementedException(); }
+        public void ClearDrawEllipse() { throw new NotImplementedException(); }
+        public void ClearDrawFillEllipse() { throw new NotImplementedException(); }
+        public void ClearDrawFillPie() { throw new NotImplementedException(); }
+        public void ClearDrawFillRectangle() { throw new NotImplementedException(); }
+        public void ClearDrawLine() { throw new NotImplementedException(); }
+        public void ClearDrawPie() { throw new NotImplementedException(); }
+        public void ClearDrawRectangle() { throw new NotImplementedException(); }
+        public void ClearDrawTexturedLine() { throw new NotImplementedException(); }
+        public void DrawImageEx(short iXPos, short iYPos, short iWidth, short iHeight, string strImageFile, uint clrTranColor, short iAlphaValue, short iInterpolationMode) { throw new NotImplementedException(); }
+        public void DrawImage(short iXPos, short iYPos, string strImageFile, uint clrTranColor, short iAlphaValue) { throw new NotImplementedException(); }
+        public void BarCodeWriterSetValue(string strValue) { throw new NotImplementedException(); }
+        public void BarCodeWriterSetStandard(short iIndex) { throw new NotImplementedException(); }
+        public void BarCodeWriterFitToRect(bool bFit) { throw new NotImplementedException(); }
+        public void BarCodeWriterShowText(bool bShow) { throw new NotImplementedException(); }
+        public void BarCodeWriterSetFontSize(short iFontSize) { throw new NotImplementedException(); }
+        public void BarCodeWriterLeftTopPos(int iLeft, int iTop) { throw new NotImplementedException(); }
+        public void BarCodeWriterShowCheckDigit(bool bShow) { throw new NotImplementedException(); }
+        public void BarCodeWriterSetHeight(int iHeight) { throw new NotImplementedException(); }
+        public void BarCodeWriterSetOutputArea(int iWidth, int iHeight) { throw new NotImplementedException(); }
+        public int BarCodeWriterSaveHBITMAP() { throw new NotImplementedException(); }
+        public string BarCodeWriterGetErrorMessage() { throw new NotImplementedException(); }
+        public short BarCodeWriterSave(string strFileName, string strFileType) { throw new NotImplementedException(); }
+        public short BarCodeWriterPreview() { throw new NotImplementedException(); }
+        public void DrawImageHBITMAP(short iXPos, short iYPos, int hBitmapHandle, uint clrTranColor, short iAlphaValue) { throw new NotImplementedException(); }
+        public bool BlankPageIsBlank(double iConfidence) { throw new NotImplementedException(); }
+        public double BlankPageGetConfidence() { throw new NotImplementedException(); }
+        public void DrawTextAlignment(short iAlignment) { throw new NotImplementedException(); }
+        public short DICOMGetTotalPage() { throw new NotImplementedException(); }
+        public bool DICOMLoadImage(string strFileName) { throw new NotImplementedException(); }
+        public bool DICOMDisplayFrame(short iFrameIndex) { throw new NotImplementedException(); }
+        public int DICOMGetTagsCount() { throw new NotImplementedException(); }
+        public string DICOMGetTagsName(int iIndex) { throw new NotImplementedException(); }
+        public int DICOMGetTagsSubItemCount(int iIndex) { throw new NotImplementedException(); }
+        public string DICOMGetTagsSubItemValue(int iIndex, int iSubItemIndex) { throw new NotImplementedException(); }
+        public string DICOMGetTagsSubItemName(int iIndex, int iSubItemIndex) { throw new NotImplementedException(); }
+        public bool DICOMDisplayAllFrame(int iElapse) { throw new NotImplementedException(); }
+        public bool DICOMDisplayAllFrameStartFrom(short iStartFrameIndex, int iElapse) { throw new NotImplementedException(); }
+        public short PSDGetLayerCount() { throw new NotImplementedException(); }
+        public bool PSDShowLayerImage(short iIndex) { throw new NotImplementedException(); }
+        public short PSDGetLayerHeight(short iIndex) { throw new NotImplementedException(); }
+        public short PSDGetLayerLeft(short iIndex) { throw new NotImplementedException(); }
+        public string PSDGetLayerName(short iIndex) { throw new NotImplementedException(); }
+        public short PSDGetLayerOpacity(short iIndex) { throw new NotImplementedException(); }
+        public short PSDGetLayerWidth(short iIndex) { throw new NotImplementedException(); }
+        public short PSDGetLayerTop(short iIndex) { throw new NotImplementedException(); }
+        public bool TIFF2Docx(string strSourceFile, string strOutputDocxFile) { throw new NotImplementedException(); }
+        public bool DocxAddChar(short iPageNo, string strChar, int iCol, int iRow, string strFontName, short iFontSize, short iBgColorR, short iBgColorG, short iBgColorB, short iFgColorR, short iFgColorG, short iFgColorB, bool bBold, bool bItalic, bool bUnderline) { throw new NotImplementedException(); }
+        public bool DocxCreateFile(string strDocxFile) { throw new NotImplementedException(); }
+        public bool DocxAddImage(string strImageFile) { throw new NotImplementedException(); }
+        public bool DocxTIFF2Docx(string strSourceImage, string strOutputDocx) { throw new NotImplementedException(); }
+        public bool DocxPDF2Docx(string strSourceImage, string strOutputDocx) { throw new NotImplementedException(); }
+        public short OCR2SearchableTextFile(string strTextFile, short iDictionaryType, string strDictionaryPath) { throw new NotImplementedException(); }
+        public short OCRTextFile2SearchablePDF(string strTextFile, string strPDFFile) { throw new NotImplementedException(); }
+        public void ClearDrawText() { throw new NotImplementedException(); }
+        public void ClearDrawImage() { throw new NotImplementedException(); }
+        public bool ClearDrawFillRectangleByIndex(short iIndex) { throw new NotImplementedException(); }
+        public short GetCountDrawFillRectangle() { throw new NotImplementedException(); }
+        public short GetCountDrawArc() { throw new NotImplementedException(); }
+        public short GetCountDrawBezier() { throw new NotImplementedException(); }
+        public short GetCountDrawEllipse() { throw new NotImplementedException(); }
+        public short GetCountDrawFillEllipse() { throw new NotImplementedException(); }
+        public short GetCountDrawFillPie() { throw new NotImplementedException(); }
+        public short GetCountDrawImage() { throw new NotImplementedException(); }
+        public short GetCountDrawLine() { throw new NotImplementedException(); }
+        public short GetCountDrawPie() { throw new NotImplementedException(); }
+        public short GetCountDrawRectangle() { throw new NotImplementedException(); }
+        public short GetCountDrawText() { throw new NotImplementedException(); }
+        public short GetCountDrawTexturedLine() { throw new NotImplementedException(); }
+        public bool ClearDrawArcByIndex(short iIndex) { throw new NotImplementedException(); }
+        public bool ClearDrawBezierByIndex(short iIndex) { throw new NotImplementedException(); }
+        public bool ClearDrawEllipseByIndex(short iIndex) { throw new NotImplementedException(); }
+        public bool ClearDrawFillEllipseByIndex(short iIndex) { throw new NotImplementedException(); }
+        public bool ClearDrawFillPieByIndex(short iIndex) { throw new NotImplementedException(); }
+        public bool ClearDrawImageByIndex(short iIndex) { throw new NotImplementedException(); }
+        public bool ClearDrawLineByIndex(short iIndex) { throw new NotImplementedException(); }
+        public bool ClearDrawPieByIndex(short iIndex) { throw new NotImplementedException(); }
+        public bool ClearDrawRectangleByIndex(short iIndex) { throw new NotImplementedException(); }
+        public bool ClearDrawTextByIndex(short iIndex) { throw new NotImplementedException(); }
+        public bool ClearDrawTexturedLineByIndex(short iIndex) { throw new NotImplementedException(); }
+        public void QRWriterSave(string strFileName, string strFileType, string strValue, int ieccLevel, int iVersion, int iBorderWidth, uint clrFg, uint clrBg, double iScale) { throw new NotImplementedException(); }
+        public int QRWriterSaveHBITMAP(string strValue, int ieccLevel, int iVersion, int iBorderWidth, uint clrFg, uint clrBg, double iScale) { throw new NotImplementedException(); }
+        public bool PDFDrawImage(int iPageNo, int iImageID, int iLeft, int iTop, double iWidthScale, double iHeightScale) { throw new NotImplementedException(); }
+        public short BarCodeReadPDFImageCount(short iPage) { throw new NotImplementedException(); }
+        public short BarCodeReadPDFOpen(string strPDFFile) { throw new NotImplementedException(); }
+        public void BarCodeReadPDFClose() { throw new NotImplementedException(); }
+        public short BarCodeReadPDFScan(short iPage, short iImageIndex) { throw new NotImplementedException(); }
+        public bool PDFEditAddPage(string strSourceFile, short iPageInsert, string strAppendFile, string strOutputFile) { throw new NotImplementedException(); }
+        public bool PDFEditAddWatermarkImage(string strSourceFile, string strOutputFile, string strImageFile, short iStartPage, short iEndPage, int iX, int iY, double iScaleX, double iScaleY) { throw new NotImplementedException(); }
+        public bool PDFEditAddWatermarkLines(string strSourceFile, string strOutputFile, short iStartPage, short iEndPage, short iStrokeWidth, short iRed, short iGreen, short iBlue) { throw new NotImplementedException(); }
+        public bool PDFEditAddWatermarkText1(string strSourceFile, string strOutputFile, string strText, short iStartPage, short iEndPage, short iFontSize, string strFontName, bool bFontBold, bool bFontItalic, short iRotation, short iHorizAlignment, short iVertAlignment, short iTextRed, short iTextGreen, short iTextBlue) { throw new NotImplementedException(); }
+        public bool PDFEditAddWatermarkText2(string strSourceFile, string strOutputFile, string strText, short iStartPage, short iEndPage, short iFontSize, string strFontName, bool bFontBold, bool bFontItalic, short iRotation, int iX, int iY, short iTextRed, short iTextGreen, short iTextBlue) { throw new NotImplementedException(); }
+        public bool PDFEditCrop(string strSourceFile, int iLeft, int iTop, int iRight, int iBottom, string strOutputFile) { throw new NotImplementedException(); }
+        public bool PDFEditDeletePage(string strSourceFile, short iPage) { throw new NotImplementedException(); }
+        public bool PDFEditEncrypt(string strSourceFile, string strOutputFile, string strUserPass, string strOwnerPass) { throw new NotImplementedException(); }
+        public bool PDFEditGetFileInfo(string strSourceFile, ref int iWidth, ref int iHeight) { throw new NotImplementedException(); }
+        public bool PDFEditImageExtract(string strSourceFile, string strOutputDir) { throw new NotImplementedException(); }
+        public bool PDFEditMasking(string strSourceFile, string strOutputFile, short iStartPage, short iEndPage, int iX, int iY, int iWidth, int iHeight, short iRectRed, short iRectGreen, short iRectBlue) { throw new NotImplementedException(); }
+        public bool PDFEditMerge(string strSource1File, string strSource2File, string strOutputFile) { throw new NotImplementedException(); }
+        public bool PDFEditMergeEx(string strSource1File, short iSource1StartPage, short iSource1EndPage, string strSource2File, short iSource2StartPage, short iSource2EndPage, string strOutputFile) { throw new NotImplementedException(); }
+        public bool PDFEditMergeWithBookmarks(string strSource1File, string strSource2File, string strOutputFile, string strBookmarkRootTitle, string strSource1OutlineTitle, string strSource2OutlineTitle) { throw new NotImplementedException(); }
+        public bool PDFEditRotate(string strSourceFile, string strOutputFile, short iPageNo, short iRotateAngle) { throw new NotImplementedException(); }
+        public bool PDFEditSplit(string strSourceFile, short iStartFromPageNo, string strOutputFile1, string strOutputFile2) { throw new NotImplementedException(); }
+        public bool PDFEditGetBitmapBySize(string strPDFFile, short iPage, double iScale, string strOutputImageFile) { throw new NotImplementedException(); }
+        public short PDFUnicodeLoadMultiPage(ref string strFileName, short iPage) { throw new NotImplementedException(); }
+        public short PDFWriterAddPage(short iPageType, bool bLandscale) { throw new NotImplementedException(); }
+        public void PDFWriterClearAll() { throw new NotImplementedException(); }
+        public bool PDFWriterCreatePDF(string strOutputPDFFile, string strCreator, string strAuthor, string strTitle, string strSubject, string strKeywords, string strProducer) { throw new NotImplementedException(); }
+        public void PDFWriterDrawEllipse(short iPageNumber, int iDstX, int iDstY, int iWidth, int iHeight, short iBorderWidth, short iRed, short iGreen, short iBlue, bool bFill) { throw new NotImplementedException(); }
+        public void PDFWriterDrawLine(short iPageNumber, int iX1, int iY1, int iX2, int iY2, short iBorderWidth, short iRed, short iGreen, short iBlue) { throw new NotImplementedException(); }
+        public void PDFWriterDrawRectange(short iPageNumber, int iDstX, int iDstY, int iWidth, int iHeight, short iBorderWidth, short iRed, short iGreen, short iBlue, bool bFill) { throw new NotImplementedException(); }
+        public bool PDFWriterDrawImage(short iPageNumber, string strImageFile, int iX, int iY, double iScaleX, double iScaleY) { throw new NotImplementedException(); }
+        public void PDFWriterDrawText(short iPageNumber, string strFontName, bool bBold, bool bItalic, bool bEmbed, int iX, int iY, string strText, short iFontSize, short iTextRed, short iTextGreen, short iTextBlue) { throw new NotImplementedException(); }
+        public bool PPTXAddImage(short iSlideNo, string strSourceImage) { throw new NotImplementedException(); }
+        public bool PPTXCreate(string strOutputPPTXFile) { throw new NotImplementedException(); }
+        public bool PPTXAddText(short iSlideNo, string strText, short iCol, short iRow, string strFontName, short iFontSize, short iFgColorR, short iFgColorG, short iFgColorB, bool bBold, bool bItalic, bool bUnderline) { throw new NotImplementedException(); }
+        public void PPTXSetBgColor(short iSlideNo, short iBgColorR, short iBgColorG, short iBgColorB) { throw new NotImplementedException(); }
+        public void PPTXAddBulletList(short iSlideNo, string strTextListDelimitComma, short iStartRow, string strFontName, short iFontSize, short iFgColorR, short iFgColorG, short iFgColorB, bool bBold, bool bItalic, bool bUnderline) { throw new NotImplementedException(); }
+        public void PPTXSetSlideDelay(short iSlideNo, short iWaitSecond) { throw new NotImplementedException(); }
+        public void PPTXReset() { throw new NotImplementedException(); }
+        public bool PPTXAddTitle(short iSlideNo, string strText, string strFontName, short iFontSize, short iFgColorR, short iFgColorG, short iFgColorB, bool bBold, bool bItalic, bool bUnderline) { throw new NotImplementedException(); }
+        public short PDFFormFieldsCount() { throw new NotImplementedException(); }
+        public string PDFFormFieldsText(short index) { throw new NotImplementedException(); }
+        public short PDFFormFieldsIsCheck(short index) { throw new NotImplementedException(); }
+        public bool PDFFormFieldsSetText(short index, string strText) { throw new NotImplementedException(); }
+        public bool PDFFormFieldsSetChecked(short index, short iChecked) { throw new NotImplementedException(); }
+        public bool PDFFormFieldsSetCboListBoxIndex(short index, short iSelCboListIndex) { throw new NotImplementedException(); }
+        public short PDFFormFieldsWidgetType(short index) { throw new NotImplementedException(); }
+        public short PDFFormFieldsCboListBoxIndex(short index) { throw new NotImplementedException(); }
+        public string PDFFormFieldsLabel(short index) { throw new NotImplementedException(); }
+        public string PDFFormFieldsName(short index) { throw new NotImplementedException(); }
+        public void PDFFormFieldsUpdate(string strOutputPDFFile, short iOutputPageNo) { throw new NotImplementedException(); }
+        public bool PDFExportText(string strOutputFile, short iPage, short iOutputType) { throw new NotImplementedException(); }
+        public bool SavePDF(string strOutputPDFFile, bool bFastWebAccess) { throw new NotImplementedException(); }
+        public bool SavePDFWithPassword(string strOutputPDFFile, bool bFastWebAccess, int iEncrypeMode, string strOwnerPassword, string strUserPassword) { throw new NotImplementedException(); }
+        public bool SavePDFWithPermissions(string strOutputPDFFile, bool bFastWebAccess, int iEncrypeMode, bool bEnablePrint, bool bEnableHQPrint, bool bEnableModify, bool bEnableCopy, bool bEnableFillForm, bool bEnableModifyAnnotation, bool bEnableAssemblyDocument) { throw new NotImplementedException(); }
+    }
+}

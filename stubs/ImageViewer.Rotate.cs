@@ -1,0 +1,112 @@
+// Stand-in for the native image viewer control, which cannot be had here: rotating the current page
+// or every page, and straightening a skewed scan.
+namespace SCRIBBLELib
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Drawing;
+    using System.Drawing.Drawing2D;
+
+    public partial class ImageViewer
+    {
+        int rotatedOnly = -1;
+        Bitmap rotatedOnlyOriginal;
+
+        public void Rotate90() { Turn(RotateFlipType.Rotate90FlipNone); }
+
+        public void Rotate180() { Turn(RotateFlipType.Rotate180FlipNone); }
+
+        public void Rotate270() { Turn(RotateFlipType.Rotate270FlipNone); }
+
+        void Turn(RotateFlipType type)
+        {
+            if (Current == null) return;
+            Current.RotateFlip(type);
+            SetScroll(scroll.X, scroll.Y);
+        }
+
+        /// <summary>Clockwise by the given degrees, on the control's background colour.</summary>
+        public void Rotate(short iValue) { RotateAt(iValue, BackColor.R, BackColor.G, BackColor.B); }
+
+        public void RotateAt(double iAngle, short iBgRedColor, short iBgGreenColor, short iBgBlueColor)
+        {
+            if (Current != null) Current = Rotated(Current, iAngle, Color.FromArgb(iBgRedColor, iBgGreenColor, iBgBlueColor));
+        }
+
+        /// <summary>The image turned clockwise about its centre on a canvas that holds all of it.</summary>
+        static Bitmap Rotated(Bitmap src, double angle, Color bg)
+        {
+            double rad = angle * Math.PI / 180, c = Math.Abs(Math.Cos(rad)), s = Math.Abs(Math.Sin(rad));
+            int w = (int)Math.Round(src.Width * c + src.Height * s), h = (int)Math.Round(src.Width * s + src.Height * c);
+            var b = new Bitmap(w, h);
+            using (var g = Graphics.FromImage(b))
+            {
+                g.Clear(bg);
+                g.InterpolationMode = InterpolationMode.HighQualityBicubic;
+                g.TranslateTransform(w / 2f, h / 2f);
+                g.RotateTransform((float)angle);
+                g.DrawImage(src, -src.Width / 2f, -src.Height / 2f, src.Width, src.Height);
+            }
+            return b;
+        }
+
+        static RotateFlipType Flip(ROTATE_TYPE type)
+        {
+            return type == ROTATE_TYPE.ROTATE_90 ? RotateFlipType.Rotate90FlipNone : type == ROTATE_TYPE.ROTATE_180 ? RotateFlipType.Rotate180FlipNone : RotateFlipType.Rotate270FlipNone;
+        }
+
+        public void RotateMultiPage(ROTATE_TYPE iRotateType)
+        {
+            foreach (var page in pages) page.RotateFlip(Flip(iRotateType));
+            Invalidate();
+        }
+
+        /// <summary>Turns one page (from 1), keeping it as it was for ClearRotateMultiPageOnly.</summary>
+        public void RotateMultiPageOnly(short iPage, ROTATE_TYPE iRotateType)
+        {
+            if (iPage < 1 || iPage > pages.Count) return;
+            ClearRotateMultiPageOnly();
+            rotatedOnly = iPage - 1;
+            rotatedOnlyOriginal = To32(pages[rotatedOnly]);
+            pages[rotatedOnly].RotateFlip(Flip(iRotateType));
+            Invalidate();
+        }
+
+        public void ClearRotateMultiPageOnly()
+        {
+            if (rotatedOnly >= 0 && rotatedOnly < pages.Count) pages[rotatedOnly] = rotatedOnlyOriginal;
+            rotatedOnly = -1;
+            Invalidate();
+        }
+
+        /// <summary>
+        /// Finds the angle at which the dark pixels line up best in rows (the sharpest horizontal
+        /// projection), turns the page back by it on white and returns it in degrees.
+        /// </summary>
+        public double DeSkew()
+        {
+            if (Current == null) return 0;
+            int w = Current.Width, h = Current.Height;
+            var px = Argb(Current);
+            var dark = new List<Point>();
+            for (int i = 0; i < px.Length; i++) if (Luma(px[i]) < 128) dark.Add(new Point(i % w, i / w));
+            double best = 0, bestScore = Profile(dark, 0, w + h);
+            for (double a = -15; a <= 15; a += 0.25)
+            {
+                double score = Profile(dark, a, w + h);
+                if (score > bestScore) { best = a; bestScore = score; }
+            }
+            if (best != 0) Current = Rotated(Current, -best, Color.White);
+            return best;
+        }
+
+        static double Profile(List<Point> points, double angle, int size)
+        {
+            double t = Math.Tan(angle * Math.PI / 180), sum = 0;
+            var rows = new int[3 * size];
+            foreach (var p in points) rows[(int)Math.Round(p.Y - p.X * t) + size]++;
+            foreach (var n in rows) sum += (double)n * n;
+            return sum;
+        }
+    }
+}

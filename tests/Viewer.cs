@@ -1,0 +1,68 @@
+// Helpers for the tests: a viewer control hosted in a shown Form, as a program hosts it, and small
+// images the tests draw themselves.
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Windows.Forms;
+using SCRIBBLELib;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+static class Viewer
+{
+    public static readonly string Dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "viewer-tests")).FullName;
+
+    public static _DImageViewer New(int width = 200, int height = 150)
+    {
+        var form = new Form { ClientSize = new Size(width, height) };
+        var viewer = new ImageViewer { Dock = DockStyle.Fill };
+        form.Controls.Add(viewer);
+        form.Show();
+        return viewer;
+    }
+
+    /// <summary>A white image with a red square in its top-left corner and a blue one at its bottom right.</summary>
+    public static Bitmap Marked(int w = 80, int h = 60)
+    {
+        var b = new Bitmap(w, h);
+        using (var g = Graphics.FromImage(b))
+        {
+            g.Clear(Color.White);
+            g.FillRectangle(Brushes.Red, 0, 0, 10, 10);
+            g.FillRectangle(Brushes.Blue, w - 10, h - 10, 10, 10);
+        }
+        return b;
+    }
+
+    public static string File(string name, Image img = null, ImageFormat format = null)
+    {
+        var path = Path.Combine(Dir, name);
+        (img ?? Marked()).Save(path, format ?? ImageFormat.Png);
+        return path;
+    }
+
+    /// <summary>A TIFF of as many pages as widths given, page i being Marked(widths[i]), made by ImageMagick.</summary>
+    public static string Tiff(string name, params int[] widths)
+    {
+        var path = Path.Combine(Dir, name);
+        var pages = Array.ConvertAll(widths, w => File(name + w + ".png", Marked(w)));
+        System.Diagnostics.Process.Start("convert", string.Join(" ", pages) + " " + path).WaitForExit();
+        return path;
+    }
+
+    /// <summary>The viewer's current page as saved to a PNG and read back.</summary>
+    public static Bitmap Saved(_DImageViewer v)
+    {
+        var path = Path.Combine(Dir, Guid.NewGuid() + ".png");
+        Xunit.Assert.Equal(0, v.Save(path, "PNG"));
+        return new Bitmap(new MemoryStream(System.IO.File.ReadAllBytes(path)));
+    }
+
+    public static _DImageViewer Loaded(Image img = null)
+    {
+        var v = New();
+        Xunit.Assert.Equal(0, v.LoadMultiPage(File(Guid.NewGuid() + ".png", img), 1));
+        return v;
+    }
+}
