@@ -6,8 +6,6 @@ namespace SCRIBBLELib
 
     public partial class ImageViewer
     {
-        public short PrintImage(bool bShow) { throw new NotImplementedException(); }
-        public short PrintImage2Printer(string strPrintName) { throw new NotImplementedException(); }
         public bool AddTIF(string strFileName) { throw new NotImplementedException(); }
         public bool SaveTIF(string strFileName) { throw new NotImplementedException(); }
         public short GetTIFCount() { throw new NotImplementedException(); }
@@ -15,41 +13,11 @@ namespace SCRIBBLELib
         public bool RemoveTIF(short iIndex) { throw new NotImplementedException(); }
         public void RemoveAllTIF() { throw new NotImplementedException(); }
         public short Image2PDF(string strSourceFile, string strPDFFile) { throw new NotImplementedException(); }
-        public void SetHashBrushValue(short iBrushStyle, uint clrForeColor, uint clrBackColor) { throw new NotImplementedException(); }
-        public void SetOutlineTextBackColor(uint clrBack) { throw new NotImplementedException(); }
-        public void SetOutlineTextBorderColor(uint clrBorder) { throw new NotImplementedException(); }
-        public void SetTextureBrushImage(string strImage) { throw new NotImplementedException(); }
-        public void AddBorder(short iBorderWidth, uint clrBorder) { throw new NotImplementedException(); }
-        public void AddGradientBorder(short iBorderWidth, uint clrColor1, uint clrColor2, short iGradientMode) { throw new NotImplementedException(); }
-        public short GetExifTagsCount() { throw new NotImplementedException(); }
-        public string GetExifTagsName(short index) { throw new NotImplementedException(); }
-        public string GetExifTagsValue(short index) { throw new NotImplementedException(); }
-        public void InvertColor() { throw new NotImplementedException(); }
-        public bool SetExifStringValue(string strTagName, string strValue) { throw new NotImplementedException(); }
-        public void Brightness(short iRed, short iGreen, short iBlue) { throw new NotImplementedException(); }
-        public void Contrast(short iValue) { throw new NotImplementedException(); }
-        public void Saturation(short iValue) { throw new NotImplementedException(); }
-        public void Hue(short iRed, short iGreen, short iBlue) { throw new NotImplementedException(); }
-        public void Gamma(double iValue) { throw new NotImplementedException(); }
-        public void Ligthness(short iRed, short iGreen, short iBlue) { throw new NotImplementedException(); }
-        public void DeSaturation() { throw new NotImplementedException(); }
-        public void Sharpen() { throw new NotImplementedException(); }
-        public void AntiNoise(short iValue) { throw new NotImplementedException(); }
-        public void Diffuse(short iValue) { throw new NotImplementedException(); }
-        public void Emboss(short iValue, short iDirection) { throw new NotImplementedException(); }
-        public void Mosaic(short iType, short iValue) { throw new NotImplementedException(); }
-        public void Monochrome(short iBrightness, uint clrColor1, uint clrColor2) { throw new NotImplementedException(); }
-        public void FocalBW(short iRadius1, short iRadius2, short iX, short iY) { throw new NotImplementedException(); }
-        public void SharpenEdge(short iValue) { throw new NotImplementedException(); }
-        public void Twirl(short iDegress) { throw new NotImplementedException(); }
-        public void Noise(short iValue, short iType) { throw new NotImplementedException(); }
         public bool TIFDeletePage(string strFileName, short iPageNo) { throw new NotImplementedException(); }
         public bool TIFMerge(string strTIFFile1, string strTIFFile2, string strOutputTIFFile) { throw new NotImplementedException(); }
         public bool TIFSplit(string strSourceTIFFile, short iStartFromPageNo, string strOutputTIFFile1, string strOutputTIFFile2) { throw new NotImplementedException(); }
         public bool TIFAddPage(string strSourceTIFFile, short iInsertAtPageNo, string strAppendTIFFile) { throw new NotImplementedException(); }
         public bool TIFSwap(string strSourceTIFFile, short iPage1, short iPage2) { throw new NotImplementedException(); }
-        public bool SaveAnn2TextFile(string strTIFFfile, int iPageNo, string strOutputTextFile) { throw new NotImplementedException(); }
-        public bool AddAnnFromTextFile(string strTIFFfile, int iPageNo, string strAnnTextFile) { throw new NotImplementedException(); }
         public int OCRGetRecognizedCharBottom(int iCharIndex) { throw new NotImplementedException(); }
         public int OCRGetRecognizedCharCode(int iCharIndex) { throw new NotImplementedException(); }
         public int OCRGetRecognizedCharConfidence(int iCharIndex) { throw new NotImplementedException(); }
@@ -66,23 +34,12 @@ namespace SCRIBBLELib
         public short OCRStartScan(short iDictionaryType, string strDictionaryPath) { throw new NotImplementedException(); }
         public void OCRStopScan() { throw new NotImplementedException(); }
         public bool PDFExtractText(string strInputPDFFile, string strOutputTextFile, int iStartPage, int iEndPage, bool bKeepLayout, bool bKeepStreamOrder) { throw new NotImplementedException(); }
-        public void ConvertTo16bppRGB555() { throw new NotImplementedException(); }
         public short OCR2SearchableMultipagePDF(string strPDFFile, short iDictionaryType, string strDictionaryPath) { throw new NotImplementedException(); }
         public short OCR2SearchablePDF(string strPDFFile, short iDictionaryType, string strDictionaryPath) { throw new NotImplementedException(); }
-        public void ConvertTo16bppRGB565() { throw new NotImplementedException(); }
-        public void ConvertTo1bpp() { throw new NotImplementedException(); }
-        public void ConvertTo24bpp() { throw new NotImplementedException(); }
-        public void ConvertTo32bpp() { throw new NotImplementedException(); }
-        public void ConvertTo32bppARGB() { throw new NotImplementedException(); }
-        public void ConvertTo4bpp() { throw new NotImplementedException(); }
-        public void ConvertTo8bpp() { throw new NotImplementedException(); }
-        public void ConvertTo8bppGrayScale() { throw new NotImplementedException(); }
         public void PDFSetPassword(string strOwnerPassword, string strUserPassword) { throw new NotImplementedException(); }
         public void PDFSetEncryption40bit(bool bEnablePrinting, bool bEnableEditing, bool bEnableExtraction, bool bEnableModifyAnnotations) { throw new NotImplementedException(); }
         public void PDFSetEncryption128bit(bool bEnablePrinting, bool bEnableHiQualityPrinting, bool bEnableEditing, bool bEnableExtraction, bool bEnableModifyAnnotations, bool bEnableFillForms, bool bEnableExtractionText, bool bEnableAssemblyDocument) { throw new NotImplementedException(); }
         public short ExportTIF(string strInputFile, string strOutputFile, string strFileType, short iPageNo, short iBpp) { throw new NotImplementedException(); }
-        public void Median(short iSize) { throw new NotImplementedException(); }
-        public void Blur() { throw new NotImplementedException(); }
         public string BarCodeGetType(short iIndex) { throw new NotImplementedException(); }
         public short BarCodeReadFullPage() { throw new NotImplementedException(); }
         public string BarCodeGetValue(short iIndex) { throw new NotImplementedException(); }
@@ -103,29 +60,6 @@ namespace SCRIBBLELib
         public short TIFGetCompressionInfo(string strSourceTIF) { throw new NotImplementedException(); }
         public short TIFMergeMultiFiles(string strTIFFFileList, string strOutputTIFFile, string strDelimit) { throw new NotImplementedException(); }
         public void OCRScanTextAsync(bool bAsync) { throw new NotImplementedException(); }
-        public void DrawFillPie(int iLeft, int iTop, int iWidth, int iHeight, double iStartAngle, double iSweepAngle, uint clrColor, short iAlpha, bool bAntiAlias) { throw new NotImplementedException(); }
-        public void DrawArc(int iLeft, int iTop, int iWidth, int iHeight, short iPenWidth, short iDashStyle, double iStartAngle, double iSweepAngle, uint clrColor, short iAlpha, bool bAntiAlias) { throw new NotImplementedException(); }
-        public void DrawBezier(int iLeft1, int iTop1, int iLeft2, int iTop2, int iLeft3, int iTop3, int iLeft4, int iTop4, short iPenWidth, short iDashStyle, uint clrColor, short iAlpha, bool bAntiAlias) { throw new NotImplementedException(); }
-        public void DrawEllipse(int iX, int iY, int iWidth, int iHeight, short iPenWidth, short iDashStyle, uint clrColor, short iAlpha, bool bAntiAlias) { throw new NotImplementedException(); }
-        public void DrawLine(int iLeft1, int iTop1, int iLeft2, int iTop2, short iPenWidth, short iDashStyle, uint clrColor, short iAlpha, bool bAntiAlias) { throw new NotImplementedException(); }
-        public void DrawPie(int iLeft, int iTop, int iWidth, int iHeight, short iPenWidth, short iDashStyle, double iStartAngle, double iSweepAngle, uint clrColor, short iAlpha, bool bAntiAlias) { throw new NotImplementedException(); }
-        public void DrawRectangle(int iLeft, int iTop, int iWidth, int iHeight, short iPenWidth, short iDashStyle, uint clrColor, short iAlpha, bool bAntiAlias) { throw new NotImplementedException(); }
-        public void DrawTexturedLine(int iLeft1, int iTop1, int iLeft2, int iTop2, short iPenWidth, short iDashStyle, string strTextureFilePath, short iAlpha, bool bAntiAlias) { throw new NotImplementedException(); }
-        public void DrawFillEllipse(int iX, int iY, int iWidth, int iHeight, uint clrColor, short iAlpha, bool bAntiAlias) { throw new NotImplementedException(); }
-        public void DrawFillRectangle(int iLeft, int iTop, int iWidth, int iHeight, uint clrColor, short iAlpha, bool bAntiAlias) { throw new NotImplementedException(); }
-        public void DrawText(short iXPos, short iYPos, string strText, bool bAntiAlias) { throw new NotImplementedException(); }
-        public void ClearDrawArc() { throw new NotImplementedException(); }
-        public void ClearDrawBezier() { throw new NotImplementedException(); }
-        public void ClearDrawEllipse() { throw new NotImplementedException(); }
-        public void ClearDrawFillEllipse() { throw new NotImplementedException(); }
-        public void ClearDrawFillPie() { throw new NotImplementedException(); }
-        public void ClearDrawFillRectangle() { throw new NotImplementedException(); }
-        public void ClearDrawLine() { throw new NotImplementedException(); }
-        public void ClearDrawPie() { throw new NotImplementedException(); }
-        public void ClearDrawRectangle() { throw new NotImplementedException(); }
-        public void ClearDrawTexturedLine() { throw new NotImplementedException(); }
-        public void DrawImageEx(short iXPos, short iYPos, short iWidth, short iHeight, string strImageFile, uint clrTranColor, short iAlphaValue, short iInterpolationMode) { throw new NotImplementedException(); }
-        public void DrawImage(short iXPos, short iYPos, string strImageFile, uint clrTranColor, short iAlphaValue) { throw new NotImplementedException(); }
         public void BarCodeWriterSetValue(string strValue) { throw new NotImplementedException(); }
         public void BarCodeWriterSetStandard(short iIndex) { throw new NotImplementedException(); }
         public void BarCodeWriterFitToRect(bool bFit) { throw new NotImplementedException(); }
@@ -139,10 +73,8 @@ namespace SCRIBBLELib
         public string BarCodeWriterGetErrorMessage() { throw new NotImplementedException(); }
         public short BarCodeWriterSave(string strFileName, string strFileType) { throw new NotImplementedException(); }
         public short BarCodeWriterPreview() { throw new NotImplementedException(); }
-        public void DrawImageHBITMAP(short iXPos, short iYPos, int hBitmapHandle, uint clrTranColor, short iAlphaValue) { throw new NotImplementedException(); }
         public bool BlankPageIsBlank(double iConfidence) { throw new NotImplementedException(); }
         public double BlankPageGetConfidence() { throw new NotImplementedException(); }
-        public void DrawTextAlignment(short iAlignment) { throw new NotImplementedException(); }
         public short DICOMGetTotalPage() { throw new NotImplementedException(); }
         public bool DICOMLoadImage(string strFileName) { throw new NotImplementedException(); }
         public bool DICOMDisplayFrame(short iFrameIndex) { throw new NotImplementedException(); }
@@ -169,32 +101,6 @@ namespace SCRIBBLELib
         public bool DocxPDF2Docx(string strSourceImage, string strOutputDocx) { throw new NotImplementedException(); }
         public short OCR2SearchableTextFile(string strTextFile, short iDictionaryType, string strDictionaryPath) { throw new NotImplementedException(); }
         public short OCRTextFile2SearchablePDF(string strTextFile, string strPDFFile) { throw new NotImplementedException(); }
-        public void ClearDrawText() { throw new NotImplementedException(); }
-        public void ClearDrawImage() { throw new NotImplementedException(); }
-        public bool ClearDrawFillRectangleByIndex(short iIndex) { throw new NotImplementedException(); }
-        public short GetCountDrawFillRectangle() { throw new NotImplementedException(); }
-        public short GetCountDrawArc() { throw new NotImplementedException(); }
-        public short GetCountDrawBezier() { throw new NotImplementedException(); }
-        public short GetCountDrawEllipse() { throw new NotImplementedException(); }
-        public short GetCountDrawFillEllipse() { throw new NotImplementedException(); }
-        public short GetCountDrawFillPie() { throw new NotImplementedException(); }
-        public short GetCountDrawImage() { throw new NotImplementedException(); }
-        public short GetCountDrawLine() { throw new NotImplementedException(); }
-        public short GetCountDrawPie() { throw new NotImplementedException(); }
-        public short GetCountDrawRectangle() { throw new NotImplementedException(); }
-        public short GetCountDrawText() { throw new NotImplementedException(); }
-        public short GetCountDrawTexturedLine() { throw new NotImplementedException(); }
-        public bool ClearDrawArcByIndex(short iIndex) { throw new NotImplementedException(); }
-        public bool ClearDrawBezierByIndex(short iIndex) { throw new NotImplementedException(); }
-        public bool ClearDrawEllipseByIndex(short iIndex) { throw new NotImplementedException(); }
-        public bool ClearDrawFillEllipseByIndex(short iIndex) { throw new NotImplementedException(); }
-        public bool ClearDrawFillPieByIndex(short iIndex) { throw new NotImplementedException(); }
-        public bool ClearDrawImageByIndex(short iIndex) { throw new NotImplementedException(); }
-        public bool ClearDrawLineByIndex(short iIndex) { throw new NotImplementedException(); }
-        public bool ClearDrawPieByIndex(short iIndex) { throw new NotImplementedException(); }
-        public bool ClearDrawRectangleByIndex(short iIndex) { throw new NotImplementedException(); }
-        public bool ClearDrawTextByIndex(short iIndex) { throw new NotImplementedException(); }
-        public bool ClearDrawTexturedLineByIndex(short iIndex) { throw new NotImplementedException(); }
         public void QRWriterSave(string strFileName, string strFileType, string strValue, int ieccLevel, int iVersion, int iBorderWidth, uint clrFg, uint clrBg, double iScale) { throw new NotImplementedException(); }
         public int QRWriterSaveHBITMAP(string strValue, int ieccLevel, int iVersion, int iBorderWidth, uint clrFg, uint clrBg, double iScale) { throw new NotImplementedException(); }
         public bool PDFDrawImage(int iPageNo, int iImageID, int iLeft, int iTop, double iWidthScale, double iHeightScale) { throw new NotImplementedException(); }

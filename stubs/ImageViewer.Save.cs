@@ -12,7 +12,13 @@ namespace SCRIBBLELib
 
     public partial class ImageViewer
     {
-        public short Save(string strFileName, string strFileType) { return Write(Composite(), strFileName, strFileType); }
+        /// <summary>A JPEG gets the current Exif tags too.</summary>
+        public short Save(string strFileName, string strFileType)
+        {
+            short status = Write(Composite(), strFileName, strFileType);
+            if (status == 0 && ImageFormat.Jpeg.Equals(Format(strFileType)) && exif.Count > 0) WriteExif(strFileName);
+            return status;
+        }
 
         public short SaveBySize(string strFileName, string strFileType, short iUserWidth, short iUserHeight)
         {

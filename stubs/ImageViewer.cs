@@ -86,7 +86,7 @@ namespace SCRIBBLELib
 
         bool LoadBytes(byte[] bytes, int page)
         {
-            try { return Show(ReadPages(bytes), page); }
+            try { return Show(ReadPages(bytes), page) && (exif = ReadExif(bytes)) != null; }
             catch (Exception e) when (e is ArgumentException || e is ExternalException) { return false; }
         }
 
