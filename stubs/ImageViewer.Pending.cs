@@ -6,18 +6,7 @@ namespace SCRIBBLELib
 
     public partial class ImageViewer
     {
-        public bool AddTIF(string strFileName) { throw new NotImplementedException(); }
-        public bool SaveTIF(string strFileName) { throw new NotImplementedException(); }
-        public short GetTIFCount() { throw new NotImplementedException(); }
-        public string GetTIFFileName(short iIndex) { throw new NotImplementedException(); }
-        public bool RemoveTIF(short iIndex) { throw new NotImplementedException(); }
-        public void RemoveAllTIF() { throw new NotImplementedException(); }
         public short Image2PDF(string strSourceFile, string strPDFFile) { throw new NotImplementedException(); }
-        public bool TIFDeletePage(string strFileName, short iPageNo) { throw new NotImplementedException(); }
-        public bool TIFMerge(string strTIFFile1, string strTIFFile2, string strOutputTIFFile) { throw new NotImplementedException(); }
-        public bool TIFSplit(string strSourceTIFFile, short iStartFromPageNo, string strOutputTIFFile1, string strOutputTIFFile2) { throw new NotImplementedException(); }
-        public bool TIFAddPage(string strSourceTIFFile, short iInsertAtPageNo, string strAppendTIFFile) { throw new NotImplementedException(); }
-        public bool TIFSwap(string strSourceTIFFile, short iPage1, short iPage2) { throw new NotImplementedException(); }
         public int OCRGetRecognizedCharBottom(int iCharIndex) { throw new NotImplementedException(); }
         public int OCRGetRecognizedCharCode(int iCharIndex) { throw new NotImplementedException(); }
         public int OCRGetRecognizedCharConfidence(int iCharIndex) { throw new NotImplementedException(); }
@@ -39,7 +28,6 @@ namespace SCRIBBLELib
         public void PDFSetPassword(string strOwnerPassword, string strUserPassword) { throw new NotImplementedException(); }
         public void PDFSetEncryption40bit(bool bEnablePrinting, bool bEnableEditing, bool bEnableExtraction, bool bEnableModifyAnnotations) { throw new NotImplementedException(); }
         public void PDFSetEncryption128bit(bool bEnablePrinting, bool bEnableHiQualityPrinting, bool bEnableEditing, bool bEnableExtraction, bool bEnableModifyAnnotations, bool bEnableFillForms, bool bEnableExtractionText, bool bEnableAssemblyDocument) { throw new NotImplementedException(); }
-        public short ExportTIF(string strInputFile, string strOutputFile, string strFileType, short iPageNo, short iBpp) { throw new NotImplementedException(); }
         public string BarCodeGetType(short iIndex) { throw new NotImplementedException(); }
         public short BarCodeReadFullPage() { throw new NotImplementedException(); }
         public string BarCodeGetValue(short iIndex) { throw new NotImplementedException(); }
@@ -56,9 +44,6 @@ namespace SCRIBBLELib
         public bool PDFDrawLine(int iPageNo, int iDestX1, int iDestY1, int iDestX2, int iDestY2, short iBorderWidth, short iRedColor, short iGreenColor, short iBlueColor) { throw new NotImplementedException(); }
         public int PDFAddImageFromFile(string strImageFile) { throw new NotImplementedException(); }
         public bool PDFLoadFromByteArray(object pBuffer, short iPageNo) { throw new NotImplementedException(); }
-        public bool TIFExportPages(string strSourceTIF, short iStartPage, short iEndPage, string strOutputDir) { throw new NotImplementedException(); }
-        public short TIFGetCompressionInfo(string strSourceTIF) { throw new NotImplementedException(); }
-        public short TIFMergeMultiFiles(string strTIFFFileList, string strOutputTIFFile, string strDelimit) { throw new NotImplementedException(); }
         public void OCRScanTextAsync(bool bAsync) { throw new NotImplementedException(); }
         public void BarCodeWriterSetValue(string strValue) { throw new NotImplementedException(); }
         public void BarCodeWriterSetStandard(short iIndex) { throw new NotImplementedException(); }
@@ -73,26 +58,6 @@ namespace SCRIBBLELib
         public string BarCodeWriterGetErrorMessage() { throw new NotImplementedException(); }
         public short BarCodeWriterSave(string strFileName, string strFileType) { throw new NotImplementedException(); }
         public short BarCodeWriterPreview() { throw new NotImplementedException(); }
-        public bool BlankPageIsBlank(double iConfidence) { throw new NotImplementedException(); }
-        public double BlankPageGetConfidence() { throw new NotImplementedException(); }
-        public short DICOMGetTotalPage() { throw new NotImplementedException(); }
-        public bool DICOMLoadImage(string strFileName) { throw new NotImplementedException(); }
-        public bool DICOMDisplayFrame(short iFrameIndex) { throw new NotImplementedException(); }
-        public int DICOMGetTagsCount() { throw new NotImplementedException(); }
-        public string DICOMGetTagsName(int iIndex) { throw new NotImplementedException(); }
-        public int DICOMGetTagsSubItemCount(int iIndex) { throw new NotImplementedException(); }
-        public string DICOMGetTagsSubItemValue(int iIndex, int iSubItemIndex) { throw new NotImplementedException(); }
-        public string DICOMGetTagsSubItemName(int iIndex, int iSubItemIndex) { throw new NotImplementedException(); }
-        public bool DICOMDisplayAllFrame(int iElapse) { throw new NotImplementedException(); }
-        public bool DICOMDisplayAllFrameStartFrom(short iStartFrameIndex, int iElapse) { throw new NotImplementedException(); }
-        public short PSDGetLayerCount() { throw new NotImplementedException(); }
-        public bool PSDShowLayerImage(short iIndex) { throw new NotImplementedException(); }
-        public short PSDGetLayerHeight(short iIndex) { throw new NotImplementedException(); }
-        public short PSDGetLayerLeft(short iIndex) { throw new NotImplementedException(); }
-        public string PSDGetLayerName(short iIndex) { throw new NotImplementedException(); }
-        public short PSDGetLayerOpacity(short iIndex) { throw new NotImplementedException(); }
-        public short PSDGetLayerWidth(short iIndex) { throw new NotImplementedException(); }
-        public short PSDGetLayerTop(short iIndex) { throw new NotImplementedException(); }
         public bool TIFF2Docx(string strSourceFile, string strOutputDocxFile) { throw new NotImplementedException(); }
         public bool DocxAddChar(short iPageNo, string strChar, int iCol, int iRow, string strFontName, short iFontSize, short iBgColorR, short iBgColorG, short iBgColorB, short iFgColorR, short iFgColorG, short iFgColorB, bool bBold, bool bItalic, bool bUnderline) { throw new NotImplementedException(); }
         public bool DocxCreateFile(string strDocxFile) { throw new NotImplementedException(); }

@@ -6,10 +6,13 @@ namespace SCRIBBLELib
 {
     using System;
     using System.Collections.Generic;
+    using System.ComponentModel;
+    using System.Diagnostics;
     using System.Drawing;
     using System.Drawing.Drawing2D;
     using System.Drawing.Imaging;
     using System.IO;
+    using System.Linq;
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
 
@@ -86,7 +89,7 @@ namespace SCRIBBLELib
 
         bool LoadBytes(byte[] bytes, int page)
         {
-            try { return Show(ReadPages(bytes), page) && (exif = ReadExif(bytes)) != null; }
+            try { return Show(ReadPsd(bytes) ?? ReadPages(bytes), page) && (exif = ReadExif(bytes)) != null; }
             catch (Exception e) when (e is ArgumentException || e is ExternalException) { return false; }
         }
 
@@ -133,6 +136,39 @@ namespace SCRIBBLELib
             if (img == null || format == null || string.IsNullOrEmpty(file)) return -1;
             try { img.Save(file, format); return 0; }
             catch (Exception e) when (e is ExternalException || e is IOException || e is ArgumentException || e is UnauthorizedAccessException) { return -1; }
+        }
+
+        /// <summary>Runs a Debian program to its end: its standard output, or null when it fails.</summary>
+        static string Run(string program, params string[] args)
+        {
+            var info = new ProcessStartInfo(program, string.Join(" ", args.Select(a => "\"" + a.Replace("\"", "\\\"") + "\"")))
+            { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+            try
+            {
+                using (var p = Process.Start(info))
+                {
+                    p.StandardError.ReadToEndAsync();
+                    var output = p.StandardOutput.ReadToEnd();
+                    p.WaitForExit();
+                    return p.ExitCode == 0 ? output : null;
+                }
+            }
+            catch (Win32Exception) { return null; }
+        }
+
+        static string TempDir()
+        {
+            return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "viewer-" + Guid.NewGuid())).FullName;
+        }
+
+        /// <summary>One image that ImageMagick reads, such as "file.psd[1]", as an 8-bit bitmap; null when it can't.</summary>
+        static Bitmap Magick(string input)
+        {
+            var png = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".png");
+            if (Run("convert", input, "-depth", "8", "png:" + png) == null) return null;
+            var b = new Bitmap(new MemoryStream(File.ReadAllBytes(png)));
+            File.Delete(png);
+            return b;
         }
 
         static int AddHandle(Bitmap b)

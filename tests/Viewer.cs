@@ -47,8 +47,25 @@ static class Viewer
     {
         var path = Path.Combine(Dir, name);
         var pages = Array.ConvertAll(widths, w => File(name + w + ".png", Marked(w)));
-        System.Diagnostics.Process.Start("convert", string.Join(" ", pages) + " " + path).WaitForExit();
+        Run("convert", string.Join(" ", pages) + " " + path);
         return path;
+    }
+
+    public static void Run(string program, string args)
+    {
+        var p = System.Diagnostics.Process.Start(program, args);
+        p.WaitForExit();
+        Xunit.Assert.Equal(0, p.ExitCode);
+    }
+
+    /// <summary>The width of each page of an image file, as the viewer loads them.</summary>
+    public static int[] Widths(string file)
+    {
+        var v = New();
+        Xunit.Assert.Equal(0, v.LoadMultiPage(file, 1));
+        var widths = new int[v.GetTotalPage()];
+        for (short i = 0; i < widths.Length; i++) widths[i] = v.LoadMultiPage(file, (short)(i + 1)) == 0 ? Saved(v).Width : -1;
+        return widths;
     }
 
     /// <summary>The viewer's current page as saved to a PNG and read back.</summary>
