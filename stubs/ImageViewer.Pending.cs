@@ -6,7 +6,6 @@ namespace SCRIBBLELib
 
     public partial class ImageViewer
     {
-        public short Image2PDF(string strSourceFile, string strPDFFile) { throw new NotImplementedException(); }
         public int OCRGetRecognizedCharBottom(int iCharIndex) { throw new NotImplementedException(); }
         public int OCRGetRecognizedCharCode(int iCharIndex) { throw new NotImplementedException(); }
         public int OCRGetRecognizedCharConfidence(int iCharIndex) { throw new NotImplementedException(); }
@@ -25,24 +24,11 @@ namespace SCRIBBLELib
         public bool PDFExtractText(string strInputPDFFile, string strOutputTextFile, int iStartPage, int iEndPage, bool bKeepLayout, bool bKeepStreamOrder) { throw new NotImplementedException(); }
         public short OCR2SearchableMultipagePDF(string strPDFFile, short iDictionaryType, string strDictionaryPath) { throw new NotImplementedException(); }
         public short OCR2SearchablePDF(string strPDFFile, short iDictionaryType, string strDictionaryPath) { throw new NotImplementedException(); }
-        public void PDFSetPassword(string strOwnerPassword, string strUserPassword) { throw new NotImplementedException(); }
-        public void PDFSetEncryption40bit(bool bEnablePrinting, bool bEnableEditing, bool bEnableExtraction, bool bEnableModifyAnnotations) { throw new NotImplementedException(); }
-        public void PDFSetEncryption128bit(bool bEnablePrinting, bool bEnableHiQualityPrinting, bool bEnableEditing, bool bEnableExtraction, bool bEnableModifyAnnotations, bool bEnableFillForms, bool bEnableExtractionText, bool bEnableAssemblyDocument) { throw new NotImplementedException(); }
         public string BarCodeGetType(short iIndex) { throw new NotImplementedException(); }
         public short BarCodeReadFullPage() { throw new NotImplementedException(); }
         public string BarCodeGetValue(short iIndex) { throw new NotImplementedException(); }
         public short BarCodeReadByZone(int iLeft, int iTop, int iWidth, int iHeight) { throw new NotImplementedException(); }
         public short BarCodeGetScore(short iIndex) { throw new NotImplementedException(); }
-        public void PDFInitAnnotation() { throw new NotImplementedException(); }
-        public int PDFAddFont(string strFontName, bool bBold, bool bItalic) { throw new NotImplementedException(); }
-        public bool PDFDrawText(int iPageNo, int iX, int iY, string strText, int iFontID, short iFontSize, short iRotation) { throw new NotImplementedException(); }
-        public bool PDFSetTextColor(short iRed, short iGreen, short iBlue) { throw new NotImplementedException(); }
-        public bool PDFEmbedFont(int iFontID) { throw new NotImplementedException(); }
-        public bool PDFDrawTextAlign(int iPageNo, int iX, int iY, string strText, int iFontID, short iFontSize, short iAlign) { throw new NotImplementedException(); }
-        public bool PDFDrawRectangle(int iPageNo, int iLeft, int iTop, int iWidth, int iHeight, short iBorderWidth, short iRedColor, short iGreenColor, short iBlueColor) { throw new NotImplementedException(); }
-        public bool PDFDrawFillRectangle(int iPageNo, int iLeft, int iTop, int iWidth, int iHeight, short iBorderWidth, short iRedColor, short iGreenColor, short iBlueColor) { throw new NotImplementedException(); }
-        public bool PDFDrawLine(int iPageNo, int iDestX1, int iDestY1, int iDestX2, int iDestY2, short iBorderWidth, short iRedColor, short iGreenColor, short iBlueColor) { throw new NotImplementedException(); }
-        public int PDFAddImageFromFile(string strImageFile) { throw new NotImplementedException(); }
         public bool PDFLoadFromByteArray(object pBuffer, short iPageNo) { throw new NotImplementedException(); }
         public void OCRScanTextAsync(bool bAsync) { throw new NotImplementedException(); }
         public void BarCodeWriterSetValue(string strValue) { throw new NotImplementedException(); }
@@ -68,7 +54,6 @@ namespace SCRIBBLELib
         public short OCRTextFile2SearchablePDF(string strTextFile, string strPDFFile) { throw new NotImplementedException(); }
         public void QRWriterSave(string strFileName, string strFileType, string strValue, int ieccLevel, int iVersion, int iBorderWidth, uint clrFg, uint clrBg, double iScale) { throw new NotImplementedException(); }
         public int QRWriterSaveHBITMAP(string strValue, int ieccLevel, int iVersion, int iBorderWidth, uint clrFg, uint clrBg, double iScale) { throw new NotImplementedException(); }
-        public bool PDFDrawImage(int iPageNo, int iImageID, int iLeft, int iTop, double iWidthScale, double iHeightScale) { throw new NotImplementedException(); }
         public short BarCodeReadPDFImageCount(short iPage) { throw new NotImplementedException(); }
         public short BarCodeReadPDFOpen(string strPDFFile) { throw new NotImplementedException(); }
         public void BarCodeReadPDFClose() { throw new NotImplementedException(); }
@@ -91,14 +76,6 @@ namespace SCRIBBLELib
         public bool PDFEditSplit(string strSourceFile, short iStartFromPageNo, string strOutputFile1, string strOutputFile2) { throw new NotImplementedException(); }
         public bool PDFEditGetBitmapBySize(string strPDFFile, short iPage, double iScale, string strOutputImageFile) { throw new NotImplementedException(); }
         public short PDFUnicodeLoadMultiPage(ref string strFileName, short iPage) { throw new NotImplementedException(); }
-        public short PDFWriterAddPage(short iPageType, bool bLandscale) { throw new NotImplementedException(); }
-        public void PDFWriterClearAll() { throw new NotImplementedException(); }
-        public bool PDFWriterCreatePDF(string strOutputPDFFile, string strCreator, string strAuthor, string strTitle, string strSubject, string strKeywords, string strProducer) { throw new NotImplementedException(); }
-        public void PDFWriterDrawEllipse(short iPageNumber, int iDstX, int iDstY, int iWidth, int iHeight, short iBorderWidth, short iRed, short iGreen, short iBlue, bool bFill) { throw new NotImplementedException(); }
-        public void PDFWriterDrawLine(short iPageNumber, int iX1, int iY1, int iX2, int iY2, short iBorderWidth, short iRed, short iGreen, short iBlue) { throw new NotImplementedException(); }
-        public void PDFWriterDrawRectange(short iPageNumber, int iDstX, int iDstY, int iWidth, int iHeight, short iBorderWidth, short iRed, short iGreen, short iBlue, bool bFill) { throw new NotImplementedException(); }
-        public bool PDFWriterDrawImage(short iPageNumber, string strImageFile, int iX, int iY, double iScaleX, double iScaleY) { throw new NotImplementedException(); }
-        public void PDFWriterDrawText(short iPageNumber, string strFontName, bool bBold, bool bItalic, bool bEmbed, int iX, int iY, string strText, short iFontSize, short iTextRed, short iTextGreen, short iTextBlue) { throw new NotImplementedException(); }
         public bool PPTXAddImage(short iSlideNo, string strSourceImage) { throw new NotImplementedException(); }
         public bool PPTXCreate(string strOutputPPTXFile) { throw new NotImplementedException(); }
         public bool PPTXAddText(short iSlideNo, string strText, short iCol, short iRow, string strFontName, short iFontSize, short iFgColorR, short iFgColorG, short iFgColorB, bool bBold, bool bItalic, bool bUnderline) { throw new NotImplementedException(); }
@@ -119,8 +96,5 @@ namespace SCRIBBLELib
         public string PDFFormFieldsName(short index) { throw new NotImplementedException(); }
         public void PDFFormFieldsUpdate(string strOutputPDFFile, short iOutputPageNo) { throw new NotImplementedException(); }
         public bool PDFExportText(string strOutputFile, short iPage, short iOutputType) { throw new NotImplementedException(); }
-        public bool SavePDF(string strOutputPDFFile, bool bFastWebAccess) { throw new NotImplementedException(); }
-        public bool SavePDFWithPassword(string strOutputPDFFile, bool bFastWebAccess, int iEncrypeMode, string strOwnerPassword, string strUserPassword) { throw new NotImplementedException(); }
-        public bool SavePDFWithPermissions(string strOutputPDFFile, bool bFastWebAccess, int iEncrypeMode, bool bEnablePrint, bool bEnableHQPrint, bool bEnableModify, bool bEnableCopy, bool bEnableFillForm, bool bEnableModifyAnnotation, bool bEnableAssemblyDocument) { throw new NotImplementedException(); }
     }
 }

@@ -80,6 +80,7 @@ namespace SCRIBBLELib
             pages = list;
             current = page - 1;
             pageOnly = -1;
+            pdf = null;
             backup = To32(Current);
             selection = Rectangle.Empty;
             scroll = Point.Empty;
@@ -89,7 +90,12 @@ namespace SCRIBBLELib
 
         bool LoadBytes(byte[] bytes, int page)
         {
-            try { return Show(ReadPsd(bytes) ?? ReadPages(bytes), page) && (exif = ReadExif(bytes)) != null; }
+            try
+            {
+                if (!Show(ReadPsd(bytes) ?? ReadPdf(bytes) ?? ReadPages(bytes), page)) return false;
+                pdf = IsPdf(bytes) ? bytes : null;
+                return (exif = ReadExif(bytes)) != null;
+            }
             catch (Exception e) when (e is ArgumentException || e is ExternalException) { return false; }
         }
 

@@ -58,6 +58,15 @@ static class Viewer
         Xunit.Assert.Equal(0, p.ExitCode);
     }
 
+    /// <summary>A program's standard output, or null when it exits with an error.</summary>
+    public static string Output(string program, string args)
+    {
+        var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(program, args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+        var output = p.StandardOutput.ReadToEnd();
+        p.WaitForExit();
+        return p.ExitCode == 0 ? output : null;
+    }
+
     /// <summary>The width of each page of an image file, as the viewer loads them.</summary>
     public static int[] Widths(string file)
     {
