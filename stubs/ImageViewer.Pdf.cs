@@ -70,9 +70,10 @@ namespace SCRIBBLELib
         readonly List<Tuple<PageSize, bool>> writerPages = new List<Tuple<PageSize, bool>>();
         XColor textColor = XColors.Black;
 
+        static ImageViewer() { GlobalFontSettings.FontResolver = new DejaVu(); }
+
         static XFont PdfFont(string name, double size, bool bold, bool italic, bool embed)
         {
-            if (GlobalFontSettings.FontResolver == null) GlobalFontSettings.FontResolver = new DejaVu();
             var style = (bold ? XFontStyleEx.Bold : 0) | (italic ? XFontStyleEx.Italic : 0);
             return new XFont(name, size, style, new XPdfFontOptions(embed ? PdfFontEmbedding.EmbedCompleteFontFile : PdfFontEmbedding.TryComputeSubset));
         }

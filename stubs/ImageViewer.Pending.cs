@@ -21,7 +21,6 @@ namespace SCRIBBLELib
         public void OCRSetRect(int iLeft, int iTop, int iWidth, int iHeight) { throw new NotImplementedException(); }
         public short OCRStartScan(short iDictionaryType, string strDictionaryPath) { throw new NotImplementedException(); }
         public void OCRStopScan() { throw new NotImplementedException(); }
-        public bool PDFExtractText(string strInputPDFFile, string strOutputTextFile, int iStartPage, int iEndPage, bool bKeepLayout, bool bKeepStreamOrder) { throw new NotImplementedException(); }
         public short OCR2SearchableMultipagePDF(string strPDFFile, short iDictionaryType, string strDictionaryPath) { throw new NotImplementedException(); }
         public short OCR2SearchablePDF(string strPDFFile, short iDictionaryType, string strDictionaryPath) { throw new NotImplementedException(); }
         public string BarCodeGetType(short iIndex) { throw new NotImplementedException(); }
@@ -29,7 +28,6 @@ namespace SCRIBBLELib
         public string BarCodeGetValue(short iIndex) { throw new NotImplementedException(); }
         public short BarCodeReadByZone(int iLeft, int iTop, int iWidth, int iHeight) { throw new NotImplementedException(); }
         public short BarCodeGetScore(short iIndex) { throw new NotImplementedException(); }
-        public bool PDFLoadFromByteArray(object pBuffer, short iPageNo) { throw new NotImplementedException(); }
         public void OCRScanTextAsync(bool bAsync) { throw new NotImplementedException(); }
         public void BarCodeWriterSetValue(string strValue) { throw new NotImplementedException(); }
         public void BarCodeWriterSetStandard(short iIndex) { throw new NotImplementedException(); }
@@ -58,24 +56,6 @@ namespace SCRIBBLELib
         public short BarCodeReadPDFOpen(string strPDFFile) { throw new NotImplementedException(); }
         public void BarCodeReadPDFClose() { throw new NotImplementedException(); }
         public short BarCodeReadPDFScan(short iPage, short iImageIndex) { throw new NotImplementedException(); }
-        public bool PDFEditAddPage(string strSourceFile, short iPageInsert, string strAppendFile, string strOutputFile) { throw new NotImplementedException(); }
-        public bool PDFEditAddWatermarkImage(string strSourceFile, string strOutputFile, string strImageFile, short iStartPage, short iEndPage, int iX, int iY, double iScaleX, double iScaleY) { throw new NotImplementedException(); }
-        public bool PDFEditAddWatermarkLines(string strSourceFile, string strOutputFile, short iStartPage, short iEndPage, short iStrokeWidth, short iRed, short iGreen, short iBlue) { throw new NotImplementedException(); }
-        public bool PDFEditAddWatermarkText1(string strSourceFile, string strOutputFile, string strText, short iStartPage, short iEndPage, short iFontSize, string strFontName, bool bFontBold, bool bFontItalic, short iRotation, short iHorizAlignment, short iVertAlignment, short iTextRed, short iTextGreen, short iTextBlue) { throw new NotImplementedException(); }
-        public bool PDFEditAddWatermarkText2(string strSourceFile, string strOutputFile, string strText, short iStartPage, short iEndPage, short iFontSize, string strFontName, bool bFontBold, bool bFontItalic, short iRotation, int iX, int iY, short iTextRed, short iTextGreen, short iTextBlue) { throw new NotImplementedException(); }
-        public bool PDFEditCrop(string strSourceFile, int iLeft, int iTop, int iRight, int iBottom, string strOutputFile) { throw new NotImplementedException(); }
-        public bool PDFEditDeletePage(string strSourceFile, short iPage) { throw new NotImplementedException(); }
-        public bool PDFEditEncrypt(string strSourceFile, string strOutputFile, string strUserPass, string strOwnerPass) { throw new NotImplementedException(); }
-        public bool PDFEditGetFileInfo(string strSourceFile, ref int iWidth, ref int iHeight) { throw new NotImplementedException(); }
-        public bool PDFEditImageExtract(string strSourceFile, string strOutputDir) { throw new NotImplementedException(); }
-        public bool PDFEditMasking(string strSourceFile, string strOutputFile, short iStartPage, short iEndPage, int iX, int iY, int iWidth, int iHeight, short iRectRed, short iRectGreen, short iRectBlue) { throw new NotImplementedException(); }
-        public bool PDFEditMerge(string strSource1File, string strSource2File, string strOutputFile) { throw new NotImplementedException(); }
-        public bool PDFEditMergeEx(string strSource1File, short iSource1StartPage, short iSource1EndPage, string strSource2File, short iSource2StartPage, short iSource2EndPage, string strOutputFile) { throw new NotImplementedException(); }
-        public bool PDFEditMergeWithBookmarks(string strSource1File, string strSource2File, string strOutputFile, string strBookmarkRootTitle, string strSource1OutlineTitle, string strSource2OutlineTitle) { throw new NotImplementedException(); }
-        public bool PDFEditRotate(string strSourceFile, string strOutputFile, short iPageNo, short iRotateAngle) { throw new NotImplementedException(); }
-        public bool PDFEditSplit(string strSourceFile, short iStartFromPageNo, string strOutputFile1, string strOutputFile2) { throw new NotImplementedException(); }
-        public bool PDFEditGetBitmapBySize(string strPDFFile, short iPage, double iScale, string strOutputImageFile) { throw new NotImplementedException(); }
-        public short PDFUnicodeLoadMultiPage(ref string strFileName, short iPage) { throw new NotImplementedException(); }
         public bool PPTXAddImage(short iSlideNo, string strSourceImage) { throw new NotImplementedException(); }
         public bool PPTXCreate(string strOutputPPTXFile) { throw new NotImplementedException(); }
         public bool PPTXAddText(short iSlideNo, string strText, short iCol, short iRow, string strFontName, short iFontSize, short iFgColorR, short iFgColorG, short iFgColorB, bool bBold, bool bItalic, bool bUnderline) { throw new NotImplementedException(); }
@@ -84,17 +64,5 @@ namespace SCRIBBLELib
         public void PPTXSetSlideDelay(short iSlideNo, short iWaitSecond) { throw new NotImplementedException(); }
         public void PPTXReset() { throw new NotImplementedException(); }
         public bool PPTXAddTitle(short iSlideNo, string strText, string strFontName, short iFontSize, short iFgColorR, short iFgColorG, short iFgColorB, bool bBold, bool bItalic, bool bUnderline) { throw new NotImplementedException(); }
-        public short PDFFormFieldsCount() { throw new NotImplementedException(); }
-        public string PDFFormFieldsText(short index) { throw new NotImplementedException(); }
-        public short PDFFormFieldsIsCheck(short index) { throw new NotImplementedException(); }
-        public bool PDFFormFieldsSetText(short index, string strText) { throw new NotImplementedException(); }
-        public bool PDFFormFieldsSetChecked(short index, short iChecked) { throw new NotImplementedException(); }
-        public bool PDFFormFieldsSetCboListBoxIndex(short index, short iSelCboListIndex) { throw new NotImplementedException(); }
-        public short PDFFormFieldsWidgetType(short index) { throw new NotImplementedException(); }
-        public short PDFFormFieldsCboListBoxIndex(short index) { throw new NotImplementedException(); }
-        public string PDFFormFieldsLabel(short index) { throw new NotImplementedException(); }
-        public string PDFFormFieldsName(short index) { throw new NotImplementedException(); }
-        public void PDFFormFieldsUpdate(string strOutputPDFFile, short iOutputPageNo) { throw new NotImplementedException(); }
-        public bool PDFExportText(string strOutputFile, short iPage, short iOutputType) { throw new NotImplementedException(); }
     }
 }
