@@ -1,15 +1,17 @@
-// Stand-in for the native image viewer control, which cannot be had here: the colour and effect
-// filters on the current page, and its borders.
+// Stand-in viewer control: colour and effect filters on the current page, borders,
+// conversions to another pixel format, and whether the page is blank, by its ink coverage.
 namespace SCRIBBLELib
 {
     using System;
+    using System.Collections.Generic;
     using System.Drawing;
     using System.Drawing.Drawing2D;
+    using System.Drawing.Imaging;
     using System.Linq;
+    using System.Runtime.InteropServices;
 
     public partial class ImageViewer
     {
-        /// <summary>Replaces each pixel by f(pixels, width, height, x, y), an ARGB value.</summary>
         void Filter(Func<int[], int, int, int, int, int> f)
         {
             if (Current == null) return;
@@ -28,7 +30,6 @@ namespace SCRIBBLELib
 
         static Color At(int[] px, int w, int h, int x, int y) { return Color.FromArgb(px[Math.Max(0, Math.Min(h - 1, y)) * w + Math.Max(0, Math.Min(w - 1, x))]); }
 
-        /// <summary>The weighted sum of the (2r+1)² neighbours, weights row by row.</summary>
         static Color Convolve(int[] px, int w, int h, int x, int y, int r, Func<int, int, double> weight)
         {
             double red = 0, green = 0, blue = 0;
@@ -44,13 +45,10 @@ namespace SCRIBBLELib
 
         public void InvertColor() { Map(c => Rgb(255 - c.R, 255 - c.G, 255 - c.B)); }
 
-        /// <summary>Adds each value (-255..255) to its channel.</summary>
         public void Brightness(short iRed, short iGreen, short iBlue) { Map(c => Rgb(c.R + iRed, c.G + iGreen, c.B + iBlue)); }
 
-        /// <summary>Stretches (positive, in percent) or flattens (negative) the channels about mid-grey.</summary>
         public void Contrast(short iValue) { double k = 1 + iValue / 100.0; Map(c => Rgb((c.R - 128) * k + 128, (c.G - 128) * k + 128, (c.B - 128) * k + 128)); }
 
-        /// <summary>Moves the channels away from (positive, in percent) or towards (negative) the pixel's grey.</summary>
         public void Saturation(short iValue)
         {
             double k = 1 + iValue / 100.0;
@@ -67,7 +65,6 @@ namespace SCRIBBLELib
             Map(c => Rgb(f(c.R), f(c.G), f(c.B)));
         }
 
-        /// <summary>Moves each channel towards white (positive, in percent) or black (negative).</summary>
         public void Ligthness(short iRed, short iGreen, short iBlue)
         {
             Func<int, short, double> f = (v, k) => k >= 0 ? v + (255 - v) * k / 100.0 : v * (100 + k) / 100.0;
@@ -80,7 +77,6 @@ namespace SCRIBBLELib
 
         public void Blur() { Filter((px, w, h, x, y) => Convolve(px, w, h, x, y, 1, (dx, dy) => 1 / 9.0).ToArgb()); }
 
-        /// <summary>Replaces a pixel that differs from its neighbours' mean by more than the value with that mean.</summary>
         public void AntiNoise(short iValue)
         {
             Filter((px, w, h, x, y) =>
@@ -91,7 +87,6 @@ namespace SCRIBBLELib
             });
         }
 
-        /// <summary>Each pixel takes the colour of a random one up to the value away.</summary>
         public void Diffuse(short iValue)
         {
             var random = new Random(iValue);
@@ -131,10 +126,8 @@ namespace SCRIBBLELib
             return Rgb(r / n, g / n, b / n).ToArgb();
         }
 
-        /// <summary>Pixels darker than the brightness (0..255) take the first colour, the others the second.</summary>
         public void Monochrome(short iBrightness, uint clrColor1, uint clrColor2) { Map(c => Luma(c.ToArgb()) < iBrightness ? Ole(clrColor1) : Ole(clrColor2)); }
 
-        /// <summary>Full colour within the first radius of the point, grey past the second, blended between.</summary>
         public void FocalBW(short iRadius1, short iRadius2, short iX, short iY)
         {
             Filter((px, w, h, x, y) =>
@@ -146,7 +139,6 @@ namespace SCRIBBLELib
             });
         }
 
-        /// <summary>Unsharp mask: adds the value (in percent) of the difference from the 3×3 mean.</summary>
         public void SharpenEdge(short iValue)
         {
             double k = iValue / 100.0;
@@ -181,7 +173,6 @@ namespace SCRIBBLELib
             });
         }
 
-        /// <summary>Each channel's median over the size × size square about the pixel.</summary>
         public void Median(short iSize)
         {
             int r = Math.Max(1, iSize / 2);
@@ -198,7 +189,6 @@ namespace SCRIBBLELib
             using (var brush = new SolidBrush(Ole(clrBorder))) Border(iBorderWidth, brush);
         }
 
-        /// <summary>The border shaded from the first colour to the second in the LinearGradientMode given.</summary>
         public void AddGradientBorder(short iBorderWidth, uint clrColor1, uint clrColor2, short iGradientMode)
         {
             if (Current == null) return;
@@ -216,6 +206,84 @@ namespace SCRIBBLELib
                 g.DrawImage(Current, width, width, Current.Width, Current.Height);
             }
             Current = b;
+        }
+
+        public void ConvertTo1bpp() { ToIndexed(PixelFormat.Format1bppIndexed, new[] { Color.Black, Color.White }, c => Luma(c.ToArgb()) < 128 ? 0 : 1); }
+
+        public void ConvertTo4bpp() { ToNearest(PixelFormat.Format4bppIndexed); }
+
+        public void ConvertTo8bpp() { ToNearest(PixelFormat.Format8bppIndexed); }
+
+        public void ConvertTo8bppGrayScale() { ToIndexed(PixelFormat.Format8bppIndexed, Enumerable.Range(0, 256).Select(i => Color.FromArgb(i, i, i)).ToArray(), c => Luma(c.ToArgb())); }
+
+        /// <summary>
+        /// libgdiplus holds no 16-bit bitmaps, so the two 16-bit forms keep 24-bit pixels cut to
+        /// 5 bits a channel (6 for green in 565).
+        /// </summary>
+        public void ConvertTo16bppRGB555() { Map(c => Color.FromArgb(c.R & 0xF8, c.G & 0xF8, c.B & 0xF8)); To(PixelFormat.Format24bppRgb); }
+
+        public void ConvertTo16bppRGB565() { Map(c => Color.FromArgb(c.R & 0xF8, c.G & 0xFC, c.B & 0xF8)); To(PixelFormat.Format24bppRgb); }
+
+        public void ConvertTo24bpp() { To(PixelFormat.Format24bppRgb); }
+
+        public void ConvertTo32bpp() { To(PixelFormat.Format32bppRgb); }
+
+        public void ConvertTo32bppARGB() { To(PixelFormat.Format32bppArgb); }
+
+        void To(PixelFormat format)
+        {
+            if (Current == null) return;
+            var b = new Bitmap(Current.Width, Current.Height, format);
+            using (var g = Graphics.FromImage(b)) g.DrawImage(Current, 0, 0, b.Width, b.Height);
+            Current = b;
+        }
+
+        void ToNearest(PixelFormat format)
+        {
+            var palette = new Bitmap(1, 1, format).Palette.Entries;
+            var found = new Dictionary<int, int>();
+            ToIndexed(format, palette, c =>
+            {
+                int i;
+                if (!found.TryGetValue(c.ToArgb(), out i))
+                    found[c.ToArgb()] = i = Enumerable.Range(0, palette.Length).OrderBy(j => Math.Pow(palette[j].R - c.R, 2) + Math.Pow(palette[j].G - c.G, 2) + Math.Pow(palette[j].B - c.B, 2)).First();
+                return i;
+            });
+        }
+
+        void ToIndexed(PixelFormat format, Color[] palette, Func<Color, int> index)
+        {
+            if (Current == null) return;
+            int w = Current.Width, h = Current.Height, bits = Image.GetPixelFormatSize(format);
+            var px = Argb(Current);
+            var b = new Bitmap(w, h, format);
+            var p = b.Palette;
+            Array.Copy(palette, p.Entries, palette.Length);
+            b.Palette = p;
+            var d = b.LockBits(new Rectangle(0, 0, w, h), ImageLockMode.WriteOnly, format);
+            var row = new byte[d.Stride];
+            for (int y = 0; y < h; y++)
+            {
+                Array.Clear(row, 0, row.Length);
+                for (int x = 0; x < w; x++) row[x * bits / 8] |= (byte)(index(Color.FromArgb(px[y * w + x])) << (8 - bits - x * bits % 8));
+                Marshal.Copy(row, 0, d.Scan0 + y * d.Stride, row.Length);
+            }
+            b.UnlockBits(d);
+            Current = b;
+        }
+
+        public bool BlankPageIsBlank(double iConfidence) { return Current != null && BlankPageGetConfidence() >= iConfidence; }
+
+        /// <summary>
+        /// The percentage of pixels that are not ink, ink being 64 levels darker than the page's mean
+        /// brightness: 100 for a page of one colour, lower the more is written on it.
+        /// </summary>
+        public double BlankPageGetConfidence()
+        {
+            if (Current == null) return 0;
+            var luma = Array.ConvertAll(Argb(Current), Luma);
+            double mean = luma.Average();
+            return 100.0 * luma.Count(l => l >= mean - 64) / luma.Length;
         }
     }
 }

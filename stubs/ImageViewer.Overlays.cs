@@ -1,6 +1,5 @@
-// Stand-in for the native image viewer control, which cannot be had here: the overlays (shapes,
-// images, text) painted over the page and burnt in when it is saved, one collection per kind, and
-// the text styles that DrawText reads.
+// Stand-in viewer control: overlays (shapes, images, text) painted over the page and burnt
+// in when it is saved, and the text styles that DrawText reads.
 namespace SCRIBBLELib
 {
     using System;
@@ -13,7 +12,6 @@ namespace SCRIBBLELib
 
     public partial class ImageViewer
     {
-        /// <summary>Each overlay in drawing order: its kind and the call's arguments as invariant strings.</summary>
         readonly List<KeyValuePair<string, string[]>> overlays = new List<KeyValuePair<string, string[]>>();
         short textAlignment;
         object[] textFill = { -1, 0, 0, "" };
@@ -108,7 +106,6 @@ namespace SCRIBBLELib
             catch (ArgumentException) { return null; }
         }
 
-        /// <summary>The image with its alpha scaled by alpha/255 and the given colour made transparent.</summary>
         static Bitmap WithAlpha(Image src, int alpha, Color? transparent)
         {
             var b = To32(src);
@@ -154,7 +151,6 @@ namespace SCRIBBLELib
             if (FromHandle(hBitmapHandle) != null) AddOverlay("Image", iXPos, iYPos, 0, 0, "#" + hBitmapHandle, clrTranColor, iAlphaValue, -1);
         }
 
-        /// <summary>Drawn in the control's font and fore colour, with the alignment and text styles set so far.</summary>
         public void DrawText(short iXPos, short iYPos, string strText, bool bAntiAlias)
         {
             AddOverlay("Text", iXPos, iYPos, strText, bAntiAlias, textAlignment, Font.FontFamily.Name, Font.SizeInPoints, ColorTranslator.ToOle(ForeColor), textFill[0], textFill[1], textFill[2], textFill[3], textBack, textBorder);
@@ -210,7 +206,6 @@ namespace SCRIBBLELib
         public short GetCountDrawText() { return CountOf("Text"); }
         public short GetCountDrawImage() { return CountOf("Image"); }
 
-        /// <summary>Writes the overlays, one a line (kind and arguments, escaped, tab-separated), after a line naming the TIFF page.</summary>
         public bool SaveAnn2TextFile(string strTIFFfile, int iPageNo, string strOutputTextFile)
         {
             var lines = new[] { Uri.EscapeDataString(strTIFFfile ?? "") + "\t" + iPageNo }.Concat(overlays.Select(o => string.Join("\t", new[] { o.Key }.Concat(o.Value).Select(Uri.EscapeDataString))));
@@ -218,7 +213,6 @@ namespace SCRIBBLELib
             catch (Exception e) when (e is IOException || e is ArgumentException || e is UnauthorizedAccessException) { return false; }
         }
 
-        /// <summary>Shows the given page of the TIFF and adds the overlays of an annotation file to it.</summary>
         public bool AddAnnFromTextFile(string strTIFFfile, int iPageNo, string strAnnTextFile)
         {
             var bytes = ReadFile(strAnnTextFile);

@@ -1,11 +1,12 @@
-// Stand-in for the native image viewer control, which cannot be had here: rotating the current page
-// or every page, and straightening a skewed scan.
+// Stand-in viewer control: rotating the current page or every page, deskewing, the
+// selection, cropping, border removal and the page's backup.
 namespace SCRIBBLELib
 {
     using System;
     using System.Collections.Generic;
     using System.Drawing;
     using System.Drawing.Drawing2D;
+    using System.Drawing.Imaging;
 
     public partial class ImageViewer
     {
@@ -25,7 +26,6 @@ namespace SCRIBBLELib
             SetScroll(scroll.X, scroll.Y);
         }
 
-        /// <summary>Clockwise by the given degrees, on the control's background colour.</summary>
         public void Rotate(short iValue) { RotateAt(iValue, BackColor.R, BackColor.G, BackColor.B); }
 
         public void RotateAt(double iAngle, short iBgRedColor, short iBgGreenColor, short iBgBlueColor)
@@ -33,7 +33,6 @@ namespace SCRIBBLELib
             if (Current != null) Current = Rotated(Current, iAngle, Color.FromArgb(iBgRedColor, iBgGreenColor, iBgBlueColor));
         }
 
-        /// <summary>The image turned clockwise about its centre on a canvas that holds all of it.</summary>
         static Bitmap Rotated(Bitmap src, double angle, Color bg)
         {
             double rad = angle * Math.PI / 180, c = Math.Abs(Math.Cos(rad)), s = Math.Abs(Math.Sin(rad));
@@ -61,7 +60,6 @@ namespace SCRIBBLELib
             Invalidate();
         }
 
-        /// <summary>Turns one page (from 1), keeping it as it was for ClearRotateMultiPageOnly.</summary>
         public void RotateMultiPageOnly(short iPage, ROTATE_TYPE iRotateType)
         {
             if (iPage < 1 || iPage > pages.Count) return;
@@ -107,6 +105,78 @@ namespace SCRIBBLELib
             foreach (var p in points) rows[(int)Math.Round(p.Y - p.X * t) + size]++;
             foreach (var n in rows) sum += (double)n * n;
             return sum;
+        }
+
+        public void DrawSelectionRect(int iLeft, int iTop, int iWidth, int iHeight) { selection = new Rectangle(iLeft, iTop, iWidth, iHeight); Invalidate(); }
+
+        public void GetSelectionRect(ref int iLeft, ref int iTop, ref int iWidth, ref int iHeight)
+        {
+            iLeft = selection.Left;
+            iTop = selection.Top;
+            iWidth = selection.Width;
+            iHeight = selection.Height;
+        }
+
+        public void ClearSelectionRect() { selection = Rectangle.Empty; Invalidate(); }
+
+        Bitmap Selected()
+        {
+            if (Current == null) return null;
+            var r = Rectangle.Intersect(selection, new Rectangle(Point.Empty, Current.Size));
+            return r.Width > 0 && r.Height > 0 ? Current.Clone(r, PixelFormat.Format32bppArgb) : null;
+        }
+
+        public bool Crop()
+        {
+            var b = Selected();
+            if (b == null) return false;
+            Current = b;
+            selection = Rectangle.Empty;
+            return true;
+        }
+
+        public short Crop2ImageFile(string strFileName, string strFileType) { return Write(Selected(), strFileName, strFileType); }
+
+        public int Crop2HBITMAP() { return AddHandle(Selected()); }
+
+        public bool Crop2Clipboard()
+        {
+            var b = Selected();
+            if (b == null) return false;
+            ToClipboard(b);
+            return true;
+        }
+
+        public bool AutoBorderRemove()
+        {
+            if (Current == null) return false;
+            int w = Current.Width, h = Current.Height, left = w, top = h, right = -1, bottom = -1;
+            var px = Argb(Current);
+            var c = Color.FromArgb(px[0]);
+            for (int i = 0; i < px.Length; i++)
+            {
+                var p = Color.FromArgb(px[i]);
+                if (Math.Abs(p.R - c.R) + Math.Abs(p.G - c.G) + Math.Abs(p.B - c.B) < 48) continue;
+                left = Math.Min(left, i % w); right = Math.Max(right, i % w);
+                top = Math.Min(top, i / w); bottom = Math.Max(bottom, i / w);
+            }
+            if (right < 0 || (left == 0 && top == 0 && right == w - 1 && bottom == h - 1)) return false;
+            Current = Current.Clone(Rectangle.FromLTRB(left, top, right + 1, bottom + 1), PixelFormat.Format32bppArgb);
+            return true;
+        }
+
+        public bool BackupCurrentImage()
+        {
+            if (Current == null) return false;
+            backup = To32(Current);
+            return true;
+        }
+
+        public void ResetDefaultImage(bool bReDraw)
+        {
+            if (Current == null || backup == null) return;
+            pages[current] = To32(backup);
+            if (bReDraw) Redraw();
         }
     }
 }

@@ -1,6 +1,6 @@
-// Stand-in for the native image viewer control, which cannot be had here: the TIFF list and the calls
-// that change TIFF files. libgdiplus cannot add frames to a TIFF, so ImageMagick's convert puts the
-// pages together; it keeps each page's compression, and -scene 0 numbers the pages written from 0.
+// Stand-in viewer control: the TIFF list and TIFF file edits (libgdiplus can't add frames, so
+// ImageMagick's convert joins pages, keeping their compression; -scene 0 numbers them from 0),
+// and DICOM files, through dcmtk (dcmdump for tags, dcmj2pnm for frames).
 namespace SCRIBBLELib
 {
     using System;
@@ -9,6 +9,8 @@ namespace SCRIBBLELib
     using System.Drawing.Imaging;
     using System.IO;
     using System.Linq;
+    using System.Text.RegularExpressions;
+    using System.Threading;
 
     public partial class ImageViewer
     {
@@ -44,7 +46,6 @@ namespace SCRIBBLELib
 
         public bool TIFMerge(string strTIFFile1, string strTIFFile2, string strOutputTIFFile) { return File.Exists(strTIFFile1) && File.Exists(strTIFFile2) && Pages(strOutputTIFFile, new[] { strTIFFile1, strTIFFile2 }); }
 
-        /// <summary>The first output gets the pages before the given one, the second the rest.</summary>
         public bool TIFSplit(string strSourceTIFFile, short iStartFromPageNo, string strOutputTIFFile1, string strOutputTIFFile2)
         {
             int n = TiffPages(strSourceTIFFile);
@@ -52,7 +53,6 @@ namespace SCRIBBLELib
                 && Pages(strOutputTIFFile2, Range(strSourceTIFFile, iStartFromPageNo, n));
         }
 
-        /// <summary>Puts every page of the appended file in at the given page (n + 1 appends it at the end).</summary>
         public bool TIFAddPage(string strSourceTIFFile, short iInsertAtPageNo, string strAppendTIFFile)
         {
             int n = TiffPages(strSourceTIFFile);
@@ -70,7 +70,6 @@ namespace SCRIBBLELib
             return Pages(strSourceTIFFile, order);
         }
 
-        /// <summary>Writes each page of the range to its own file, name_page.tif, in the directory.</summary>
         public bool TIFExportPages(string strSourceTIF, short iStartPage, short iEndPage, string strOutputDir)
         {
             if (iStartPage < 1 || iEndPage < iStartPage || iEndPage > TiffPages(strSourceTIF) || !Directory.Exists(strOutputDir)) return false;
@@ -79,7 +78,6 @@ namespace SCRIBBLELib
                 .All(p => Pages(Path.Combine(strOutputDir, name + "_" + p + ".tif"), new[] { Page(strSourceTIF, p) }));
         }
 
-        /// <summary>The value of the first page's Compression tag (259): 1 none, 4 CCITT G4, 5 LZW, 7 JPEG, 32773 PackBits.</summary>
         public short TIFGetCompressionInfo(string strSourceTIF)
         {
             var b = ReadFile(strSourceTIF);
@@ -100,7 +98,6 @@ namespace SCRIBBLELib
             return (short)(files.All(File.Exists) && Pages(strOutputTIFFile, files) ? 0 : -1);
         }
 
-        /// <summary>Writes one page (from 1) of the input as the type given, with 1, 4, 8, 24 or 32 bits a pixel.</summary>
         public short ExportTIF(string strInputFile, string strOutputFile, string strFileType, short iPageNo, short iBpp)
         {
             var format = Format(strFileType);
@@ -111,7 +108,6 @@ namespace SCRIBBLELib
             return (short)(Run("convert", args.ToArray()) != null ? 0 : -1);
         }
 
-        /// <summary>The number of pages of an image file, or -1 when it can't be read.</summary>
         static int TiffPages(string file)
         {
             var bytes = ReadFile(file);
@@ -123,13 +119,71 @@ namespace SCRIBBLELib
 
         static IEnumerable<string> Range(string file, int first, int last) { return Enumerable.Range(first, Math.Max(0, last - first + 1)).Select(p => Page(file, p)); }
 
-        /// <summary>Writes the pages ImageMagick reads from the inputs, in order, as one TIFF.</summary>
         static bool Pages(string output, IEnumerable<string> inputs)
         {
             var args = inputs.ToList();
             if (args.Count == 0 || string.IsNullOrEmpty(output)) return false;
             args.AddRange(new[] { "-scene", "0", "tiff:" + output });
             return Run("convert", args.ToArray()) != null;
+        }
+
+        static readonly Regex dicomLine = new Regex(@"^( *)\((\w{4},\w{4})\) (\w\w) (.*?) +# +(?:\d+|u/l), *\d+ (\S+)$");
+        List<Bitmap> frames;
+        /// <summary>Each top-level data element by its name, with sub-items Tag, VR and Value, then the items nested in it.</summary>
+        readonly List<Tuple<string, List<string[]>>> dicomTags = new List<Tuple<string, List<string[]>>>();
+
+        public bool DICOMLoadImage(string strFileName)
+        {
+            var dump = File.Exists(strFileName) ? Run("dcmdump", strFileName) : null;
+            var dir = TempDir();
+            if (dump == null || Run("dcmj2pnm", "+Fa", "+on", strFileName, Path.Combine(dir, "f")) == null) return false;
+            frames = new List<Bitmap>();
+            for (int i = 0; File.Exists(Path.Combine(dir, "f." + i + ".png")); i++)
+                frames.Add(new Bitmap(new MemoryStream(File.ReadAllBytes(Path.Combine(dir, "f." + i + ".png")))));
+            Directory.Delete(dir, true);
+            dicomTags.Clear();
+            foreach (var m in dump.Split('\n').Select(l => dicomLine.Match(l)).Where(m => m.Success))
+            {
+                var value = Regex.Replace(m.Groups[4].Value, @"^\[(.*)\]$|^\(no value available\)$", "$1");
+                if (m.Groups[1].Length == 0)
+                    dicomTags.Add(Tuple.Create(m.Groups[5].Value, new List<string[]> { new[] { "Tag", "(" + m.Groups[2].Value + ")" }, new[] { "VR", m.Groups[3].Value }, new[] { "Value", value } }));
+                else if (dicomTags.Count > 0) dicomTags.Last().Item2.Add(new[] { m.Groups[5].Value, value });
+            }
+            return Show(frames, 1);
+        }
+
+        public short DICOMGetTotalPage() { return (short)(frames?.Count ?? 0); }
+
+        public bool DICOMDisplayFrame(short iFrameIndex) { return frames != null && Show(frames, iFrameIndex + 1); }
+
+        public bool DICOMDisplayAllFrame(int iElapse) { return DICOMDisplayAllFrameStartFrom(0, iElapse); }
+
+        /// <summary>Shows each frame from the start frame to the last, iElapse milliseconds apart, and returns on the last.</summary>
+        public bool DICOMDisplayAllFrameStartFrom(short iStartFrameIndex, int iElapse)
+        {
+            if (frames == null || iStartFrameIndex < 0 || iStartFrameIndex >= frames.Count) return false;
+            for (int i = iStartFrameIndex; i < frames.Count; i++)
+            {
+                if (i > iStartFrameIndex) Thread.Sleep(iElapse);
+                Show(frames, i + 1);
+                Refresh();
+            }
+            return true;
+        }
+
+        public int DICOMGetTagsCount() { return dicomTags.Count; }
+
+        public string DICOMGetTagsName(int iIndex) { return iIndex >= 0 && iIndex < dicomTags.Count ? dicomTags[iIndex].Item1 : ""; }
+
+        public int DICOMGetTagsSubItemCount(int iIndex) { return iIndex >= 0 && iIndex < dicomTags.Count ? dicomTags[iIndex].Item2.Count : -1; }
+
+        public string DICOMGetTagsSubItemName(int iIndex, int iSubItemIndex) { return SubItem(iIndex, iSubItemIndex)[0]; }
+
+        public string DICOMGetTagsSubItemValue(int iIndex, int iSubItemIndex) { return SubItem(iIndex, iSubItemIndex)[1]; }
+
+        string[] SubItem(int i, int j)
+        {
+            return j >= 0 && j < DICOMGetTagsSubItemCount(i) ? dicomTags[i].Item2[j] : new[] { "", "" };
         }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the native image viewer control, which cannot be had here: a Windows Forms control
 // that keeps the state the _DImageViewer comments describe and does each member's work itself with
 // System.Drawing, or hands it on to a served package or program. This file holds the shared state,
-// the painting and the helpers that the other parts of the class use.
+// the painting, viewing (zoom, scrolling, pages) and the helpers the other parts of the class use.
 namespace SCRIBBLELib
 {
     using System;
@@ -55,7 +55,6 @@ namespace SCRIBBLELib
 
         partial void PaintOverlays(Graphics g);
 
-        /// <summary>The current page as it is saved: with the overlays burnt in when there are any.</summary>
         Bitmap Composite()
         {
             if (Current == null || OverlayCount() == 0) return Current;
@@ -73,7 +72,6 @@ namespace SCRIBBLELib
 
         partial void CountOverlays(ref int n);
 
-        /// <summary>Makes the pages shown, the given one (from 1) current; false when there is no such page.</summary>
         bool Show(List<Bitmap> list, int page)
         {
             if (list == null || page < 1 || page > list.Count) return false;
@@ -99,7 +97,6 @@ namespace SCRIBBLELib
             catch (Exception e) when (e is ArgumentException || e is ExternalException) { return false; }
         }
 
-        /// <summary>Every frame of an image file; a single frame keeps its own pixel format and properties.</summary>
         static List<Bitmap> ReadPages(byte[] bytes)
         {
             var img = (Bitmap)Image.FromStream(new MemoryStream(bytes));
@@ -135,7 +132,6 @@ namespace SCRIBBLELib
             }
         }
 
-        /// <summary>Writes an image as the type string names: 0 when written, -1 when it can't be.</summary>
         static short Write(Image img, string file, string type)
         {
             var format = Format(type);
@@ -144,7 +140,6 @@ namespace SCRIBBLELib
             catch (Exception e) when (e is ExternalException || e is IOException || e is ArgumentException || e is UnauthorizedAccessException) { return -1; }
         }
 
-        /// <summary>Runs a Debian program to its end: its standard output, or null when it fails.</summary>
         static string Run(string program, params string[] args)
         {
             var info = new ProcessStartInfo(program, string.Join(" ", args.Select(a => "\"" + a.Replace("\"", "\\\"") + "\"")))
@@ -167,7 +162,6 @@ namespace SCRIBBLELib
             return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "viewer-" + Guid.NewGuid())).FullName;
         }
 
-        /// <summary>One image that ImageMagick reads, such as "file.psd[1]", as an 8-bit bitmap; null when it can't.</summary>
         static Bitmap Magick(string input)
         {
             var png = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".png");
@@ -229,5 +223,78 @@ namespace SCRIBBLELib
         {
             return ColorTranslator.FromOle((int)color);
         }
+
+        public void Redraw() { Invalidate(); Update(); }
+
+        public void SetBackgroundColor(uint bgColor) { BackColor = Ole(bgColor); Invalidate(); }
+
+        public void ZoomIn() { SetScale(scaleX * 1.25, scaleY * 1.25); }
+
+        public void ZoomOut() { SetScale(scaleX / 1.25, scaleY / 1.25); }
+
+        public void Zoom(short iXPercent, short iYPercent) { SetScale(iXPercent / 100.0, iYPercent / 100.0); }
+
+        public void AutoZoom()
+        {
+            if (Current == null) return;
+            double s = Math.Min((double)ClientSize.Width / Current.Width, (double)ClientSize.Height / Current.Height);
+            SetScale(s, s);
+        }
+
+        void SetScale(double x, double y)
+        {
+            if (x <= 0 || y <= 0) return;
+            scaleX = x;
+            scaleY = y;
+            SetScroll(scroll.X, scroll.Y);
+        }
+
+        public double GetScaleX() { return scaleX; }
+
+        public double GetScaleY() { return scaleY; }
+
+        public short GetHorzScrollBarPos() { return (short)scroll.X; }
+
+        public short GetVertScrollBarPos() { return (short)scroll.Y; }
+
+        public void SetScrollBarPos(short x, short y) { SetScroll(x, y); }
+
+        void SetScroll(int x, int y)
+        {
+            var max = MaxScroll();
+            scroll = new Point(Math.Max(0, Math.Min(x, max.Width)), Math.Max(0, Math.Min(y, max.Height)));
+            Invalidate();
+        }
+
+        Size MaxScroll()
+        {
+            if (Current == null) return Size.Empty;
+            return new Size((int)(Current.Width * scaleX) - ClientSize.Width, (int)(Current.Height * scaleY) - ClientSize.Height);
+        }
+
+        public new void VScroll(short iSBCode) { SetScroll(scroll.X, Step(iSBCode, scroll.Y, ClientSize.Height, MaxScroll().Height)); }
+
+        public new void HScroll(short iSBCode) { SetScroll(Step(iSBCode, scroll.X, ClientSize.Width, MaxScroll().Width), scroll.Y); }
+
+        /// <summary>The Windows SB_ codes: line up/down (0, 1), page up/down (2, 3), top (6), bottom (7).</summary>
+        static int Step(short code, int pos, int page, int max)
+        {
+            switch (code)
+            {
+                case 0: return pos - 16;
+                case 1: return pos + 16;
+                case 2: return pos - page;
+                case 3: return pos + page;
+                case 6: return 0;
+                case 7: return max;
+                default: return pos;
+            }
+        }
+
+        public void SetControlFocus() { Focus(); }
+
+        public short GetCurrentPage() { return (short)(current + 1); }
+
+        public short GetTotalPage() { return (short)pages.Count; }
     }
 }

@@ -1,6 +1,5 @@
-// Stand-in for the OLE picture object that the native control hands out, which cannot be had here:
-// it carries a bitmap handle of the viewer's handle table, as Copy2PictureBox makes it and
-// ImportFromPictureBox reads it.
+// Stand-in for the OLE picture object the native control hands out: a bitmap handle of the
+// viewer's table, as Copy2PictureBox makes it and ImportFromPictureBox reads it.
 namespace SCRIBBLELib
 {
     using System;
@@ -18,7 +17,6 @@ namespace SCRIBBLELib
         /// <summary>PICTYPE_BITMAP.</summary>
         public short Type { get { return 1; } }
 
-        /// <summary>Width and height in HIMETRIC units, as OLE pictures give them.</summary>
         public int Width { get { return ImageViewer.Himetric(handle, true); } }
 
         public int Height { get { return ImageViewer.Himetric(handle, false); } }

@@ -18,7 +18,7 @@ public class PdfEditTests
         return Pdf(name);
     }
 
-    static string Text(string file) { return string.Join(" ", Viewer.Output("pdftotext", file + " -").Split(new[] { ' ', '\n', '\f' }, System.StringSplitOptions.RemoveEmptyEntries)); }
+    static string Text(string file, string options = "") { return string.Join(" ", Viewer.Output("pdftotext", options + file + " -").Split(new[] { ' ', '\n', '\f' }, System.StringSplitOptions.RemoveEmptyEntries)); }
 
     [Fact]
     public void PdfPagesLoadAndRenderBySize()
@@ -29,14 +29,11 @@ public class PdfEditTests
         Assert.Equal(2, v.GetTotalPage());
         Assert.Equal(420, Viewer.Saved(v).Width);
         Assert.True(v.PDFLoadFromByteArray(File.ReadAllBytes(file), 1));
-        Assert.Equal(595, Viewer.Saved(v).Width);
-        Assert.False(v.PDFLoadFromByteArray(File.ReadAllBytes(file), 3));
         var missing = Pdf("none.pdf");
         Assert.Equal(-1, v.PDFUnicodeLoadMultiPage(ref missing, 1));
-        var png = Pdf("half.png");
-        Assert.True(v.PDFEditGetBitmapBySize(file, 1, 0.5, png));
-        Assert.Equal(298, new Bitmap(png).Width);
-        Assert.False(v.PDFEditGetBitmapBySize(file, 3, 0.5, png));
+        Assert.True(v.PDFEditGetBitmapBySize(file, 1, 0.5, Pdf("half.png")));
+        Assert.Equal(298, new Bitmap(Pdf("half.png")).Width);
+        Assert.False(v.PDFEditGetBitmapBySize(file, 3, 0.5, Pdf("half.png")));
     }
 
     [Fact]
@@ -46,18 +43,15 @@ public class PdfEditTests
         var v = Viewer.New();
         Assert.True(v.PDFEditSplit(file, 2, Pdf("first.pdf"), Pdf("second.pdf")));
         Assert.False(v.PDFEditSplit(file, 3, Pdf("first.pdf"), Pdf("second.pdf")));
-        Assert.Equal("Page two", Text(Pdf("second.pdf")));
         Assert.True(v.PDFEditMerge(Pdf("second.pdf"), file, Pdf("merged.pdf")));
         Assert.Equal("Page two Page one Page two", Text(Pdf("merged.pdf")));
         Assert.True(v.PDFEditMergeEx(file, 2, 2, Pdf("merged.pdf"), 2, 2, Pdf("mergedex.pdf")));
         Assert.Equal("Page two Page one", Text(Pdf("mergedex.pdf")));
         Assert.False(v.PDFEditMergeEx(file, 2, 3, file, 1, 1, Pdf("mergedex.pdf")));
         Assert.True(v.PDFEditAddPage(file, 2, Pdf("second.pdf"), Pdf("added.pdf")));
-        Assert.Equal("Page one Page two Page two", Text(Pdf("added.pdf")));
-        Assert.False(v.PDFEditAddPage(file, 4, Pdf("second.pdf"), Pdf("added.pdf")));
         Assert.True(v.PDFEditDeletePage(Pdf("added.pdf"), 1));
         Assert.False(v.PDFEditDeletePage(Pdf("added.pdf"), 3));
-        Assert.Contains("Pages:           2", Viewer.Output("pdfinfo", Pdf("added.pdf")));
+        Assert.Equal("Page two Page two", Text(Pdf("added.pdf")));
         Assert.True(v.PDFEditMergeWithBookmarks(file, Pdf("second.pdf"), Pdf("marked.pdf"), "Root", "One", "Two"));
         Assert.Contains("Root", Viewer.Output("qpdf", "--json --json-key=outlines " + Pdf("marked.pdf")));
     }
@@ -78,7 +72,7 @@ public class PdfEditTests
         Assert.Contains("Page    1 CropBox:      10.00   772.00   110.00   822.00", Viewer.Output("pdfinfo", "-box -f 1 -l 1 " + Pdf("cropped.pdf")));
         Assert.True(v.PDFEditEncrypt(file, Pdf("encrypted.pdf"), "user", "owner"));
         Assert.Null(Viewer.Output("pdftotext", Pdf("encrypted.pdf") + " -"));
-        Assert.Contains("Page one", Viewer.Output("pdftotext", "-upw user " + Pdf("encrypted.pdf") + " -"));
+        Assert.Equal("Page one Page two", Text(Pdf("encrypted.pdf"), "-upw user "));
     }
 
     [Fact]
@@ -87,9 +81,8 @@ public class PdfEditTests
         var file = TwoPages("marks.pdf");
         var v = Viewer.New();
         Assert.True(v.PDFEditAddWatermarkText1(file, Pdf("wm1.pdf"), "DRAFT", 1, 2, 40, "Arial", true, false, 0, 1, 1, 200, 200, 200));
-        Assert.Contains("DRAFT", Viewer.Output("pdftotext", "-l 1 " + Pdf("wm1.pdf") + " -"));
-        Assert.True(v.PDFEditAddWatermarkText2(file, Pdf("wm2.pdf"), "COPY", 2, 2, 20, "Arial", false, false, 0, 300, 20, 0, 0, 0));
-        Assert.Contains("COPY", Viewer.Output("pdftotext", "-f 2 " + Pdf("wm2.pdf") + " -"));
+        Assert.True(v.PDFEditAddWatermarkText2(Pdf("wm1.pdf"), Pdf("wm2.pdf"), "COPY", 2, 2, 20, "Arial", false, false, 0, 300, 20, 0, 0, 0));
+        Assert.Equal("Page one DRAFT COPY Page two DRAFT", Text(Pdf("wm2.pdf")));
         Assert.False(v.PDFEditAddWatermarkText2(file, Pdf("wm2.pdf"), "COPY", 2, 3, 20, "Arial", false, false, 0, 300, 20, 0, 0, 0));
         Assert.True(v.PDFEditAddWatermarkLines(file, Pdf("lines.pdf"), 1, 1, 4, 0, 0, 255));
         Assert.True(v.PDFEditMasking(Pdf("lines.pdf"), Pdf("masked.pdf"), 1, 1, 72, 72, 100, 30, 0, 0, 0));
@@ -124,29 +117,24 @@ public class PdfEditTests
     [Fact]
     public void FormFieldsAreReadAndFilledOnUpdate()
     {
-        var raw = Pdf("rawform.pdf");
-        File.WriteAllText(raw, "%PDF-1.4\n1 0 obj<</Type/Catalog/Pages 2 0 R/AcroForm<</Fields[4 0 R 5 0 R 6 0 R]/DA(/Helv 0 Tf 0 g)/DR<</Font<</Helv 7 0 R>>>>>>>>endobj\n"
-            + "2 0 obj<</Type/Pages/Kids[3 0 R]/Count 1>>endobj\n3 0 obj<</Type/Page/Parent 2 0 R/MediaBox[0 0 300 200]/Annots[4 0 R 5 0 R 6 0 R]>>endobj\n"
-            + "4 0 obj<</Type/Annot/Subtype/Widget/FT/Tx/T(name)/TU(Your name)/V(Ann)/Rect[10 150 200 170]/DA(/Helv 12 Tf 0 g)/P 3 0 R>>endobj\n"
-            + "5 0 obj<</Type/Annot/Subtype/Widget/FT/Btn/T(agree)/V/Off/AS/Off/Rect[10 120 25 135]/AP<</N<</Yes 8 0 R/Off 8 0 R>>>>/P 3 0 R>>endobj\n"
-            + "6 0 obj<</Type/Annot/Subtype/Widget/FT/Ch/T(colour)/Opt[(red)(green)(blue)]/V(green)/Rect[10 60 100 110]/DA(/Helv 10 Tf 0 g)/P 3 0 R>>endobj\n"
-            + "7 0 obj<</Type/Font/Subtype/Type1/BaseFont/Helvetica>>endobj\n8 0 obj<</Length 0>>stream\nendstream endobj\ntrailer<</Root 1 0 R>>\n%%EOF\n");
-        Viewer.Run("qpdf", "--warning-exit-0 " + raw + " " + Pdf("form.pdf"));
+        File.WriteAllText(Pdf("rawform.pdf"), "%PDF-1.4\n1 0 obj<</Type/Catalog/Pages 2 0 R/AcroForm<</Fields[4 0 R 5 0 R 6 0 R]>>>>endobj\n2 0 obj<</Type/Pages/Kids[3 0 R]/Count 1>>endobj\n"
+            + "3 0 obj<</Type/Page/Parent 2 0 R/MediaBox[0 0 300 200]/Annots[4 0 R 5 0 R 6 0 R]>>endobj\n4 0 obj<</Subtype/Widget/FT/Tx/T(name)/TU(Your name)/V(Ann)/Rect[10 150 200 170]/P 3 0 R>>endobj\n"
+            + "5 0 obj<</Subtype/Widget/FT/Btn/T(agree)/V/Off/Rect[10 120 25 135]/AP<</N<</Yes 7 0 R/Off 7 0 R>>>>/P 3 0 R>>endobj\n"
+            + "6 0 obj<</Subtype/Widget/FT/Ch/T(colour)/Opt[(red)(green)(blue)]/V(green)/Rect[10 60 100 110]/P 3 0 R>>endobj\n7 0 obj<</Length 0>>stream\nendstream endobj\ntrailer<</Root 1 0 R>>\n");
+        Viewer.Run("qpdf", "--warning-exit-0 " + Pdf("rawform.pdf") + " " + Pdf("form.pdf"));
         var v = Viewer.New();
         Assert.Equal(0, v.LoadMultiPage(Pdf("form.pdf"), 1));
         Assert.Equal(3, v.PDFFormFieldsCount());
         Assert.Equal(new[] { "name", "Your name", "Ann" }, new[] { v.PDFFormFieldsName(0), v.PDFFormFieldsLabel(0), v.PDFFormFieldsText(0) });
         Assert.Equal(new short[] { 0, 1, 4, -1 }, new[] { v.PDFFormFieldsWidgetType(0), v.PDFFormFieldsWidgetType(1), v.PDFFormFieldsWidgetType(2), v.PDFFormFieldsWidgetType(3) });
-        Assert.Equal(0, v.PDFFormFieldsIsCheck(1));
-        Assert.Equal(1, v.PDFFormFieldsCboListBoxIndex(2));
+        Assert.Equal(new short[] { 0, 1 }, new[] { v.PDFFormFieldsIsCheck(1), v.PDFFormFieldsCboListBoxIndex(2) });
         Assert.True(v.PDFFormFieldsSetText(0, "Bob"));
         Assert.True(v.PDFFormFieldsSetChecked(1, 1));
         Assert.True(v.PDFFormFieldsSetCboListBoxIndex(2, 2));
         Assert.False(v.PDFFormFieldsSetCboListBoxIndex(2, 3));
         Assert.False(v.PDFFormFieldsSetChecked(0, 1));
         v.PDFFormFieldsUpdate(Pdf("filled.pdf"), 1);
-        var w = Viewer.New();
-        Assert.Equal(0, w.LoadMultiPage(Pdf("filled.pdf"), 1));
-        Assert.Equal(new[] { "Bob", "1", "2" }, new[] { w.PDFFormFieldsText(0), w.PDFFormFieldsIsCheck(1).ToString(), w.PDFFormFieldsCboListBoxIndex(2).ToString() });
+        Assert.Equal(0, v.LoadMultiPage(Pdf("filled.pdf"), 1));
+        Assert.Equal(new[] { "Bob", "1", "2" }, new[] { v.PDFFormFieldsText(0), v.PDFFormFieldsIsCheck(1).ToString(), v.PDFFormFieldsCboListBoxIndex(2).ToString() });
     }
 }

@@ -51,14 +51,8 @@ static class Viewer
         return path;
     }
 
-    public static void Run(string program, string args)
-    {
-        var p = System.Diagnostics.Process.Start(program, args);
-        p.WaitForExit();
-        Xunit.Assert.Equal(0, p.ExitCode);
-    }
+    public static void Run(string program, string args) { Xunit.Assert.NotNull(Output(program, args)); }
 
-    /// <summary>A program's standard output, or null when it exits with an error.</summary>
     public static string Output(string program, string args)
     {
         var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(program, args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
@@ -77,7 +71,6 @@ static class Viewer
         return widths;
     }
 
-    /// <summary>The viewer's current page as saved to a PNG and read back.</summary>
     public static Bitmap Saved(_DImageViewer v)
     {
         var path = Path.Combine(Dir, Guid.NewGuid() + ".png");
