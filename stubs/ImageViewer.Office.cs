@@ -94,16 +94,9 @@ namespace SCRIBBLELib
             return WriteDocx(docxFile, docxItems, docxImages);
         }
 
-        static Image FirstPage(string file)
-        {
-            var bytes = ReadFile(file);
-            try { return bytes == null ? null : ReadPages(bytes)[0]; }
-            catch (ArgumentException) { return null; }
-        }
-
         public bool DocxAddImage(string strImageFile)
         {
-            var img = FirstPage(strImageFile);
+            var img = ImageFile(strImageFile);
             if (docxFile == null || img == null) return false;
             var pic = Picture(img);
             docxItems.Add(new DocxItem { Page = docxItems.Select(i => i.Page).DefaultIfEmpty(1).Max(), Row = int.MaxValue, Xml = DocxDrawing(docxImages.Count, pic) });
@@ -208,7 +201,7 @@ namespace SCRIBBLELib
 
         public bool PPTXAddImage(short iSlideNo, string strSourceImage)
         {
-            var img = FirstPage(strSourceImage);
+            var img = ImageFile(strSourceImage);
             var pic = img == null ? default : Picture(img);
             return img != null && OnSlide(iSlideNo, s =>
             {

@@ -82,7 +82,7 @@ namespace SCRIBBLELib
 
         static byte[] Png(string file)
         {
-            var img = FirstPage(file);
+            var img = ImageFile(file);
             return img == null ? null : Png(img);
         }
 

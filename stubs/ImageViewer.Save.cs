@@ -61,18 +61,14 @@ namespace SCRIBBLELib
         static void ToClipboard(Image img)
         {
             var data = new DataObject(DataFormats.Bitmap, img);
-            var png = new MemoryStream();
-            img.Save(png, ImageFormat.Png);
-            data.SetData("PNG", false, png);
+            data.SetData("PNG", false, new MemoryStream(Png(img)));
             Clipboard.SetDataObject(data, true);
         }
 
         public bool WriteBinary(object pField)
         {
             if (Current == null || pField == null) return false;
-            var ms = new MemoryStream();
-            Composite().Save(ms, ImageFormat.Png);
-            try { pField.GetType().InvokeMember("Value", BindingFlags.SetProperty, null, pField, new object[] { ms.ToArray() }); return true; }
+            try { pField.GetType().InvokeMember("Value", BindingFlags.SetProperty, null, pField, new object[] { Png(Composite()) }); return true; }
             catch (MissingMethodException) { return false; }
         }
 

@@ -91,7 +91,7 @@ namespace SCRIBBLELib
             try
             {
                 if (!Show(ReadPsd(bytes) ?? ReadPdf(bytes) ?? ReadPages(bytes), page)) return false;
-                pdf = IsPdf(bytes) ? bytes : null;
+                if (IsPdf(bytes)) pdf = bytes;
                 return (exif = ReadExif(bytes)) != null;
             }
             catch (Exception e) when (e is ArgumentException || e is ExternalException) { return false; }
