@@ -32,11 +32,11 @@ namespace SCRIBBLELib
 
         static void Feed(OpenXmlPart part, string xml) { part.FeedData(new MemoryStream(Encoding.UTF8.GetBytes(xml))); }
 
-        /// <summary>The image as PNG bytes and its size in EMU at its resolution (96 dpi when it has none), no wider than six inches.</summary>
+        /// <summary>The image as PNG bytes and its size in EMU at its resolution, no wider than six inches.</summary>
         static (byte[] Png, long Cx, long Cy) Picture(Image img)
         {
-            double cx = 914400.0 * img.Width / (img.HorizontalResolution > 0 ? img.HorizontalResolution : 96), fit = Math.Min(1, 5486400 / cx);
-            return (Png(img), (long)(cx * fit), (long)(fit * 914400 * img.Height / (img.VerticalResolution > 0 ? img.VerticalResolution : 96)));
+            double cx = 914400.0 * img.Width / Dpi(img.HorizontalResolution), fit = Math.Min(1, 5486400 / cx);
+            return (Png(img), (long)(cx * fit), (long)(fit * 914400 * img.Height / Dpi(img.VerticalResolution)));
         }
 
         static bool Package(Func<OpenXmlPackage> create, Action<OpenXmlPackage> fill)

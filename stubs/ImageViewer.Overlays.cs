@@ -15,7 +15,7 @@ namespace SCRIBBLELib
         readonly List<KeyValuePair<string, string[]>> overlays = new List<KeyValuePair<string, string[]>>();
         short textAlignment;
         object[] textFill = { -1, 0, 0, "" };
-        int textBack = -1, textBorder = -1;
+        uint? textBack, textBorder;
 
         partial void CountOverlays(ref int n) { n = overlays.Count; }
 
@@ -55,10 +55,11 @@ namespace SCRIBBLELib
                 return;
             }
             int last = a.Length - 1, alpha = Math.Max(0, Math.Min(255, (int)f(last - 1))), p = kind == "Bezier" ? 8 : 4;
+            bool fill = kind.StartsWith("Fill");
             g.SmoothingMode = a[last] == "True" ? SmoothingMode.AntiAlias : SmoothingMode.None;
             var color = kind == "TexturedLine" ? Color.Empty : Color.FromArgb(alpha, Ole(uint.Parse(a[last - 2])));
             using (var brush = kind == "TexturedLine" ? new TextureBrush(WithAlpha(ImageFile(a[last - 2]), alpha, null)) : (Brush)new SolidBrush(color))
-            using (var pen = new Pen(brush, a.Length > 9 ? f(p) : 1) { DashStyle = a.Length > 9 ? (DashStyle)f(p + 1) : DashStyle.Solid })
+            using (var pen = new Pen(brush, fill ? 1 : f(p)) { DashStyle = fill ? 0 : (DashStyle)f(p + 1) })
                 switch (kind)
                 {
                     case "Line": case "TexturedLine": g.DrawLine(pen, f(0), f(1), f(2), f(3)); break;
@@ -70,6 +71,7 @@ namespace SCRIBBLELib
                     case "FillRectangle": g.FillRectangle(brush, f(0), f(1), f(2), f(3)); break;
                     case "FillEllipse": g.FillEllipse(brush, f(0), f(1), f(2), f(3)); break;
                     case "FillPie": g.FillPie(brush, f(0), f(1), f(2), f(3), f(4), f(5)); break;
+                    default: throw new ArgumentException(kind);
                 }
         }
 
@@ -81,11 +83,11 @@ namespace SCRIBBLELib
             using (var path = new GraphicsPath())
             {
                 path.AddString(a[2], new FontFamily(a[5]), 0, f(6) * 96 / 72, new PointF(f(0), f(1)), format);
-                if (a[12] != "-1") using (var back = new SolidBrush(Ole(uint.Parse(a[12])))) g.FillRectangle(back, path.GetBounds());
+                if (a[12] != "") using (var back = new SolidBrush(Ole(uint.Parse(a[12])))) g.FillRectangle(back, path.GetBounds());
                 using (var brush = a[8] != "-1" ? new HatchBrush((HatchStyle)f(8), Ole(uint.Parse(a[9])), Ole(uint.Parse(a[10])))
                     : a[11] != "" ? new TextureBrush(ImageFile(a[11])) : (Brush)new SolidBrush(Ole(uint.Parse(a[7]))))
                     g.FillPath(brush, path);
-                if (a[13] != "-1") using (var pen = new Pen(Ole(uint.Parse(a[13])))) g.DrawPath(pen, path);
+                if (a[13] != "") using (var pen = new Pen(Ole(uint.Parse(a[13])))) g.DrawPath(pen, path);
             }
         }
 
@@ -153,7 +155,7 @@ namespace SCRIBBLELib
 
         public void DrawText(short iXPos, short iYPos, string strText, bool bAntiAlias)
         {
-            AddOverlay("Text", iXPos, iYPos, strText, bAntiAlias, textAlignment, Font.FontFamily.Name, Font.SizeInPoints, ColorTranslator.ToOle(ForeColor), textFill[0], textFill[1], textFill[2], textFill[3], textBack, textBorder);
+            AddOverlay("Text", iXPos, iYPos, strText, bAntiAlias, textAlignment, Font.FontFamily.Name, Font.SizeInPoints, (uint)ColorTranslator.ToOle(ForeColor), textFill[0], textFill[1], textFill[2], textFill[3], textBack, textBorder);
         }
 
         /// <summary>0 left, 1 centre, 2 right of the text's x position.</summary>
@@ -163,9 +165,9 @@ namespace SCRIBBLELib
 
         public void SetTextureBrushImage(string strImage) { textFill = new object[] { -1, 0, 0, ImageFile(strImage) == null ? "" : strImage }; }
 
-        public void SetOutlineTextBackColor(uint clrBack) { textBack = (int)clrBack; }
+        public void SetOutlineTextBackColor(uint clrBack) { textBack = clrBack; }
 
-        public void SetOutlineTextBorderColor(uint clrBorder) { textBorder = (int)clrBorder; }
+        public void SetOutlineTextBorderColor(uint clrBorder) { textBorder = clrBorder; }
 
         public void ClearDrawArc() { ClearKind("Arc"); }
         public void ClearDrawBezier() { ClearKind("Bezier"); }
@@ -216,12 +218,12 @@ namespace SCRIBBLELib
         public bool AddAnnFromTextFile(string strTIFFfile, int iPageNo, string strAnnTextFile)
         {
             var bytes = ReadFile(strAnnTextFile);
-            if (bytes == null || LoadMultiPage(strTIFFfile, (short)iPageNo) != 0) return false;
-            foreach (var line in new StreamReader(new MemoryStream(bytes)).ReadToEnd().Split('\n').Skip(1).Where(l => l.Trim() != ""))
-            {
-                var parts = line.TrimEnd('\r').Split('\t').Select(Uri.UnescapeDataString).ToArray();
-                AddOverlay(parts[0], parts.Skip(1).ToArray<object>());
-            }
+            var items = bytes == null ? null : new StreamReader(new MemoryStream(bytes)).ReadToEnd().Split('\n').Skip(1).Where(l => l.Trim() != "")
+                .Select(l => l.TrimEnd('\r').Split('\t').Select(Uri.UnescapeDataString).ToArray()).ToList();
+            try { using (var g = Graphics.FromImage(new Bitmap(1, 1))) items?.ForEach(o => PaintOverlay(g, o[0], o.Skip(1).ToArray())); }
+            catch (SystemException) { return false; }
+            if (items == null || LoadMultiPage(strTIFFfile, (short)iPageNo) != 0) return false;
+            items.ForEach(o => AddOverlay(o[0], o.Skip(1).ToArray<object>()));
             return true;
         }
     }

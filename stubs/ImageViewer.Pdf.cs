@@ -122,7 +122,9 @@ namespace SCRIBBLELib
             try
             {
                 owner = sec.Apply(doc);
-                doc.Save(file);
+                var bytes = new MemoryStream();
+                doc.Save(bytes, false);
+                File.WriteAllBytes(file, bytes.ToArray());
             }
             catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is InvalidOperationException || e is ArgumentException) { return false; }
             return !fastWeb || Run("qpdf", "--password=" + owner, "--linearize", file, file + ".linear") != null && Replace(file + ".linear", file);
@@ -130,9 +132,22 @@ namespace SCRIBBLELib
 
         static bool Replace(string from, string to)
         {
-            File.Delete(to);
-            File.Move(from, to);
-            return true;
+            try
+            {
+                File.Delete(to);
+                File.Move(from, to);
+                return true;
+            }
+            catch (IOException) { return false; }
+        }
+
+        /// <summary>PDFsharp saves a document once: it is saved to memory and opened again, in its place and as the copy returned.</summary>
+        static PdfDocument Copy(ref PdfDocument doc)
+        {
+            var bytes = new MemoryStream();
+            doc.Save(bytes, false);
+            doc = PdfReader.Open(new MemoryStream(bytes.ToArray()), PdfDocumentOpenMode.Modify);
+            return PdfReader.Open(new MemoryStream(bytes.ToArray()), PdfDocumentOpenMode.Modify);
         }
 
         public short Image2PDF(string strSourceFile, string strPDFFile)
@@ -148,8 +163,7 @@ namespace SCRIBBLELib
 
         bool SaveHeld(string file, bool fastWeb, Security sec)
         {
-            var doc = annotated ?? Held();
-            annotated = null;
+            var doc = annotated != null ? Copy(ref annotated) : Held();
             return doc != null && Save(doc, file, fastWeb, sec);
         }
 
@@ -268,7 +282,7 @@ namespace SCRIBBLELib
             g.DrawImage(img, x, y, img.PointWidth * scaleX, img.PointHeight * scaleY);
         }
 
-        /// <summary>The page type is PDFsharp's PageSize number (5 is A4, 23 Letter); returns the new page's number, or -1.</summary>
+        /// <summary>The page type is PDFsharp's PageSize number (5 is A4, 104 Letter); returns the new page's number, or -1.</summary>
         public short PDFWriterAddPage(short iPageType, bool bLandscale)
         {
             if (iPageType < 1 || !Enum.IsDefined(typeof(PageSize), (int)iPageType)) return -1;
@@ -280,12 +294,11 @@ namespace SCRIBBLELib
 
         public void PDFWriterClearAll() { writer = new PdfDocument(); }
 
-        /// <summary>PDFsharp writes a document once, so a new one starts after it.</summary>
         public bool PDFWriterCreatePDF(string strOutputPDFFile, string strCreator, string strAuthor, string strTitle, string strSubject, string strKeywords, string strProducer)
         {
-            var doc = writer;
+            if (writer.PageCount == 0) return false;
+            var doc = Copy(ref writer);
             var info = doc.Info;
-            writer = new PdfDocument();
             info.Creator = strCreator;
             info.Author = strAuthor;
             info.Title = strTitle;
@@ -531,7 +544,7 @@ namespace SCRIBBLELib
         static UglyToad.PdfPig.PdfDocument OpenPig(byte[] bytes)
         {
             try { return bytes == null ? null : UglyToad.PdfPig.PdfDocument.Open(bytes); }
-            catch (UglyToad.PdfPig.Core.PdfDocumentFormatException) { return null; }
+            catch (Exception e) when (e is UglyToad.PdfPig.Core.PdfDocumentFormatException || e is UglyToad.PdfPig.Exceptions.PdfDocumentEncryptedException) { return null; }
         }
 
         static string PageText(UglyToad.PdfPig.Content.Page page, bool layout, bool streamOrder)
@@ -571,7 +584,7 @@ namespace SCRIBBLELib
                 formOf = pdf;
                 form = PdfReader.Open(new MemoryStream(pdf), PdfDocumentOpenMode.Modify);
             }
-            var fields = form.AcroForm?.Fields;
+            var fields = form.Internals.Catalog.Elements.ContainsKey("/AcroForm") ? form.AcroForm.Fields : null;
             return fields != null && index >= 0 && index < fields.Count ? fields[index] : null;
         }
 
@@ -639,7 +652,7 @@ namespace SCRIBBLELib
         {
             if (Field(0) == null) return;
             form.AcroForm.Elements.SetBoolean("/NeedAppearances", true);
-            if (SavePlain(form, strOutputPDFFile)) LoadMultiPage(strOutputPDFFile, iOutputPageNo);
+            if (SavePlain(Copy(ref form), strOutputPDFFile)) LoadMultiPage(strOutputPDFFile, iOutputPageNo);
         }
     }
 }

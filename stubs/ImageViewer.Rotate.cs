@@ -22,8 +22,16 @@ namespace SCRIBBLELib
         void Turn(RotateFlipType type)
         {
             if (Current == null) return;
-            Current.RotateFlip(type);
+            Current = Turned(Current, type);
             SetScroll(scroll.X, scroll.Y);
+        }
+
+        /// <summary>libgdiplus aborts turning a 24-bit bitmap: a 32-bit copy is turned.</summary>
+        static Bitmap Turned(Bitmap b, RotateFlipType type)
+        {
+            b = To32(b);
+            b.RotateFlip(type);
+            return b;
         }
 
         public void Rotate(short iValue) { RotateAt(iValue, BackColor.R, BackColor.G, BackColor.B); }
@@ -56,7 +64,7 @@ namespace SCRIBBLELib
 
         public void RotateMultiPage(ROTATE_TYPE iRotateType)
         {
-            foreach (var page in pages) page.RotateFlip(Flip(iRotateType));
+            for (int i = 0; i < pages.Count; i++) pages[i] = Turned(pages[i], Flip(iRotateType));
             Invalidate();
         }
 
@@ -65,8 +73,8 @@ namespace SCRIBBLELib
             if (iPage < 1 || iPage > pages.Count) return;
             ClearRotateMultiPageOnly();
             rotatedOnly = iPage - 1;
-            rotatedOnlyOriginal = To32(pages[rotatedOnly]);
-            pages[rotatedOnly].RotateFlip(Flip(iRotateType));
+            rotatedOnlyOriginal = pages[rotatedOnly];
+            pages[rotatedOnly] = Turned(rotatedOnlyOriginal, Flip(iRotateType));
             Invalidate();
         }
 

@@ -157,24 +157,25 @@ namespace SCRIBBLELib
         {
             var tags = new List<Tuple<int, int, int, byte[]>>();
             for (int i = 2; jpeg.Length > 4 && jpeg[0] == 0xFF && jpeg[1] == 0xD8 && i + 10 < jpeg.Length && jpeg[i] == 0xFF; i += 2 + (jpeg[i + 2] << 8 | jpeg[i + 3]))
-                if (jpeg[i + 1] == 0xE1 && Encoding.ASCII.GetString(jpeg, i + 4, 4) == "Exif" && jpeg[i + 10] == (byte)'I')
+                if (jpeg[i + 1] == 0xE1 && Encoding.ASCII.GetString(jpeg, i + 4, 4) == "Exif")
                 {
                     var tiff = jpeg.Skip(i + 10).Take((jpeg[i + 2] << 8 | jpeg[i + 3]) - 8).ToArray();
-                    ReadIfd(tiff, BitConverter.ToInt32(tiff, 4), tags);
+                    ReadIfd(tiff, Number(tiff, 4, 4), tags);
                     break;
                 }
             return tags;
         }
 
+        /// <summary>Values are held little-endian, as WriteExif writes them.</summary>
         static void ReadIfd(byte[] tiff, int at, List<Tuple<int, int, int, byte[]>> tags)
         {
-            for (int n = BitConverter.ToUInt16(tiff, at), e = at + 2; n-- > 0; e += 12)
+            for (int n = Number(tiff, at, 2), e = at + 2; n-- > 0; e += 12)
             {
-                int id = BitConverter.ToUInt16(tiff, e), type = BitConverter.ToUInt16(tiff, e + 2), count = BitConverter.ToInt32(tiff, e + 4);
+                int id = Number(tiff, e, 2), type = Number(tiff, e + 2, 2), count = Number(tiff, e + 4, 4);
                 if (type < 1 || type > 12) continue;
-                int size = typeSizes[type] * count, from = size > 4 ? BitConverter.ToInt32(tiff, e + 8) : e + 8;
-                if (id == 0x8769) ReadIfd(tiff, BitConverter.ToInt32(tiff, e + 8), tags);
-                else if (from + size <= tiff.Length) tags.Add(Tuple.Create(id, type, count, tiff.Skip(from).Take(size).ToArray()));
+                int size = typeSizes[type] * count, from = size > 4 ? Number(tiff, e + 8, 4) : e + 8, unit = Math.Min(4, typeSizes[type]);
+                if (id == 0x8769) ReadIfd(tiff, Number(tiff, e + 8, 4), tags);
+                else if (from + size <= tiff.Length) tags.Add(Tuple.Create(id, type, count, Enumerable.Range(0, size / unit).SelectMany(k => BitConverter.GetBytes(Number(tiff, from + unit * k, unit)).Take(unit)).ToArray()));
             }
         }
 

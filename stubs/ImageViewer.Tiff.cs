@@ -82,11 +82,10 @@ namespace SCRIBBLELib
         {
             var b = ReadFile(strSourceTIF);
             if (b == null || b.Length < 8 || (b[0] != 'I' && b[0] != 'M')) return -1;
-            Func<int, int, int> at = (o, n) => Enumerable.Range(0, n).Sum(i => b[o + (b[0] == 'I' ? i : n - 1 - i)] << 8 * i);
             try
             {
-                for (int ifd = at(4, 4), i = 0; i < at(ifd, 2); i++)
-                    if (at(ifd + 2 + 12 * i, 2) == 259) return (short)at(ifd + 10 + 12 * i, 2);
+                for (int ifd = Number(b, 4, 4), i = 0; i < Number(b, ifd, 2); i++)
+                    if (Number(b, ifd + 2 + 12 * i, 2) == 259) return (short)Number(b, ifd + 10 + 12 * i, 2);
                 return 1;
             }
             catch (IndexOutOfRangeException) { return -1; }
@@ -101,12 +100,17 @@ namespace SCRIBBLELib
         public short ExportTIF(string strInputFile, string strOutputFile, string strFileType, short iPageNo, short iBpp)
         {
             var format = Format(strFileType);
-            var depth = iBpp == 1 ? new[] { "-monochrome" } : iBpp == 4 || iBpp == 8 ? new[] { "-colors", (1 << iBpp).ToString(), "-type", "Palette" }
-                : iBpp == 24 ? new[] { "-type", "TrueColor" } : iBpp == 32 ? new[] { "-type", "TrueColorAlpha" } : null;
+            var depth = iBpp == 1 ? "-monochrome" : iBpp == 4 ? "( netscape: -colors 16 -write mpr:p +delete ) +dither -remap mpr:p" : iBpp == 8 ? "+dither -remap netscape:"
+                : iBpp == 24 ? "-type TrueColor" : iBpp == 32 ? "-type TrueColorAlpha" : null;
             if (format == null || depth == null || iPageNo < 1 || iPageNo > TiffPages(strInputFile)) return -1;
-            var args = new[] { Page(strInputFile, iPageNo) }.Concat(depth).Concat(new[] { format + ":" + strOutputFile });
+            int bits = Math.Min(8, (int)iBpp);
+            depth += $" -depth {bits} -define png:bit-depth={bits} -define png:color-type={(iBpp <= 8 ? 3 : iBpp == 24 ? 2 : 6)}";
+            var args = new[] { Page(strInputFile, iPageNo) }.Concat(depth.Split(' ')).Concat(new[] { format + ":" + strOutputFile });
             return (short)(Run("convert", args.ToArray()) != null ? 0 : -1);
         }
+
+        /// <summary>The n bytes at o in a TIFF block, read in its byte order.</summary>
+        static int Number(byte[] tiff, int o, int n) { return Enumerable.Range(0, n).Sum(i => tiff[o + (tiff[0] == 'I' ? i : n - 1 - i)] << 8 * i); }
 
         static int TiffPages(string file)
         {
@@ -145,7 +149,7 @@ namespace SCRIBBLELib
             foreach (var m in dump.Split('\n').Select(l => dicomLine.Match(l)).Where(m => m.Success))
             {
                 var value = Regex.Replace(m.Groups[4].Value, @"^\[(.*)\]$|^\(no value available\)$", "$1");
-                if (m.Groups[1].Length == 0)
+                if (m.Groups[1].Length == 0 && !m.Groups[2].Value.StartsWith("fffe"))
                     dicomTags.Add(Tuple.Create(m.Groups[5].Value, new List<string[]> { new[] { "Tag", "(" + m.Groups[2].Value + ")" }, new[] { "VR", m.Groups[3].Value }, new[] { "Value", value } }));
                 else if (dicomTags.Count > 0) dicomTags.Last().Item2.Add(new[] { m.Groups[5].Value, value });
             }

@@ -75,6 +75,7 @@ namespace SCRIBBLELib
         bool Show(List<Bitmap> list, int page)
         {
             if (list == null || page < 1 || page > list.Count) return false;
+            if (pages != list) rotatedOnly = -1;
             pages = list;
             current = page - 1;
             pageOnly = -1;
@@ -102,7 +103,6 @@ namespace SCRIBBLELib
             var img = (Bitmap)Image.FromStream(new MemoryStream(bytes));
             var dim = new FrameDimension(img.FrameDimensionsList[0]);
             int n = img.GetFrameCount(dim);
-            if (n == 1) return new List<Bitmap> { img };
             var list = new List<Bitmap>();
             for (int i = 0; i < n; i++)
             {
@@ -137,7 +137,7 @@ namespace SCRIBBLELib
             var format = Format(type);
             if (img == null || format == null || string.IsNullOrEmpty(file)) return -1;
             try { img.Save(file, format); return 0; }
-            catch (Exception e) when (e is ExternalException || e is IOException || e is ArgumentException || e is UnauthorizedAccessException) { return -1; }
+            catch (Exception) { return -1; }
         }
 
         static string Run(string program, params string[] args)
@@ -185,8 +185,11 @@ namespace SCRIBBLELib
         internal static int Himetric(int handle, bool width)
         {
             var b = FromHandle(handle);
-            return b == null ? 0 : (int)Math.Round(2540 * (width ? b.Width / b.HorizontalResolution : b.Height / b.VerticalResolution));
+            return b == null ? 0 : (int)Math.Round(2540 * (width ? b.Width / Dpi(b.HorizontalResolution) : b.Height / Dpi(b.VerticalResolution)));
         }
+
+        /// <summary>libgdiplus gives a bitmap made in memory no resolution: 96 dpi then.</summary>
+        static float Dpi(float resolution) { return resolution > 0 ? resolution : 96; }
 
         static Bitmap To32(Image img)
         {

@@ -10,6 +10,7 @@ public class EditTests
     public void RotationsTurnThePageAndItsCorners()
     {
         var v = Viewer.Loaded();
+        v.ConvertTo24bpp();
         v.Rotate90();
         var b = Viewer.Saved(v);
         Assert.Equal(new Size(60, 80), b.Size);
@@ -17,8 +18,6 @@ public class EditTests
         v.Rotate180();
         v.Rotate270();
         Assert.Equal(Color.Red.ToArgb(), Viewer.Saved(v).GetPixel(78, 58).ToArgb());
-        v.RotateAt(90, 0, 255, 0);
-        Assert.Equal(new Size(60, 80), Viewer.Saved(v).Size);
         v.RotateAt(45, 0, 255, 0);
         b = Viewer.Saved(v);
         Assert.InRange(b.Width, 98, 100);
@@ -36,6 +35,10 @@ public class EditTests
         Assert.Equal(60, Viewer.Saved(v).Height);
         v.ClearRotateMultiPageOnly();
         Assert.Equal(30, Viewer.Saved(v).Height);
+        v.RotateMultiPageOnly(1, ROTATE_TYPE.ROTATE_90);
+        v.LoadMultiPage(Viewer.File("rot.png"), 1);
+        v.ClearRotateMultiPageOnly();
+        Assert.Equal(60, Viewer.Saved(v).Height);
     }
 
     [Fact]

@@ -85,6 +85,9 @@ public class FilterOverlayTests
         Assert.Contains(0x0000FF, colors);
         Assert.Contains(0x00FF00, colors);
         Assert.Contains(0xFF00FF, colors);
+        v.SetOutlineTextBorderColor(0x80000012);
+        v.DrawText(0, 0, "H", false);
+        Viewer.Saved(v);
     }
 
     [Fact]
@@ -113,7 +116,7 @@ public class FilterOverlayTests
         v.DrawFillRectangle(0, 0, 10, 10, 0x000000FF, 255, false);
         v.DrawFillEllipse(20, 0, 10, 10, 0x0000FF00, 255, false);
         v.DrawFillPie(40, 0, 20, 20, 0, 90, 0x00FF0000, 255, false);
-        v.DrawLine(0, 30, 99, 30, 3, 0, 0x000000FF, 128, true);
+        v.DrawLine(0, 30, 99, 30, 5, 0, 0x000000FF, 128, true);
         v.DrawRectangle(5, 40, 20, 20, 2, 1, 0x0000FF00, 255, false);
         v.DrawEllipse(30, 40, 20, 20, 2, 0, 0x0000FF00, 255, false);
         v.DrawArc(55, 40, 20, 20, 2, 0, 0, 180, 0x0000FF00, 255, false);
@@ -128,7 +131,9 @@ public class FilterOverlayTests
         v.DrawText(60, 60, "Hi", true);
         var counts = new Func<_DImageViewer, short>[] { x => x.GetCountDrawFillRectangle(), x => x.GetCountDrawFillEllipse(), x => x.GetCountDrawFillPie(), x => x.GetCountDrawLine(), x => x.GetCountDrawRectangle(), x => x.GetCountDrawEllipse(), x => x.GetCountDrawArc(), x => x.GetCountDrawPie(), x => x.GetCountDrawBezier(), x => x.GetCountDrawTexturedLine(), x => x.GetCountDrawImage(), x => x.GetCountDrawText() };
         Assert.Equal(new short[] { 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 3, 1 }, counts.Select(c => c(v)));
-        Assert.Equal(Color.Red.ToArgb(), Viewer.Saved(v).GetPixel(5, 5).ToArgb());
+        var b = Viewer.Saved(v);
+        Assert.Equal(Color.Red.ToArgb(), b.GetPixel(5, 5).ToArgb());
+        Assert.NotEqual(0, b.GetPixel(50, 32).A);
         var tiff = Viewer.Tiff("ann.tif", 100);
         var ann = Path.Combine(Viewer.Dir, "ann.txt");
         Assert.True(v.SaveAnn2TextFile(tiff, 1, ann));
@@ -136,6 +141,7 @@ public class FilterOverlayTests
         Assert.True(back.AddAnnFromTextFile(tiff, 1, ann));
         Assert.Equal(counts.Select(c => c(v)), counts.Select(c => c(back)));
         Assert.False(back.AddAnnFromTextFile(tiff, 1, "missing.txt"));
+        Assert.False(back.AddAnnFromTextFile(tiff, 1, texture));
         Assert.True(v.ClearDrawImageByIndex(2));
         Assert.False(v.ClearDrawImageByIndex(2));
         v.ClearDrawFillRectangle();

@@ -24,13 +24,14 @@ public class OcrBarcodeTests
         Assert.Equal(new[] { 0, 1, 0 }, new[] { v.OCRGetRecognizedCharSpaces(0), v.OCRGetRecognizedCharSpaces(4), v.OCRGetRecognizedCharLine(9) });
         Assert.InRange(v.OCRGetRecognizedCharLeft(0), 10, 25);
         Assert.Equal(-1, v.OCRGetRecognizedCharTop(10));
-        int left = v.OCRGetRecognizedCharLeft(5);
-        v.OCRSetRect(left - 5, 0, 500, 100);
+        int left = v.OCRGetRecognizedCharLeft(5), top = v.OCRGetRecognizedCharTop(5);
+        v.OCRSetRect(left - 5, -20, 500, 140);
         v.OCRScanTextAsync(true);
         Assert.Equal(0, v.OCRStartScan(0, ""));
         while (v.OCRIsRecognizing()) Thread.Sleep(50);
         Assert.Equal("WORLD", v.OCRGetRecognizedText());
         Assert.InRange(v.OCRGetRecognizedCharLeft(0), left - 2, left + 2);
+        Assert.Equal(top, v.OCRGetRecognizedCharTop(0));
         v.OCRSetRect(0, 0, 0, 0);
         Assert.Equal(0, v.OCR2SearchableTextFile(Pdf("ocr.txt"), 0, ""));
         Assert.Equal(0, v.OCRTextFile2SearchablePDF(Pdf("ocr.txt"), Pdf("fromtext.pdf")));

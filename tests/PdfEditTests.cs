@@ -48,6 +48,7 @@ public class PdfEditTests
         Assert.True(v.PDFEditMergeEx(file, 2, 2, Pdf("merged.pdf"), 2, 2, Pdf("mergedex.pdf")));
         Assert.Equal("Page two Page one", Text(Pdf("mergedex.pdf")));
         Assert.False(v.PDFEditMergeEx(file, 2, 3, file, 1, 1, Pdf("mergedex.pdf")));
+        Assert.False(v.PDFEditDeletePage(Pdf("second.pdf"), 1));
         Assert.True(v.PDFEditAddPage(file, 2, Pdf("second.pdf"), Pdf("added.pdf")));
         Assert.True(v.PDFEditDeletePage(Pdf("added.pdf"), 1));
         Assert.False(v.PDFEditDeletePage(Pdf("added.pdf"), 3));
@@ -72,6 +73,7 @@ public class PdfEditTests
         Assert.Contains("Page    1 CropBox:      10.00   772.00   110.00   822.00", Viewer.Output("pdfinfo", "-box -f 1 -l 1 " + Pdf("cropped.pdf")));
         Assert.True(v.PDFEditEncrypt(file, Pdf("encrypted.pdf"), "user", "owner"));
         Assert.Null(Viewer.Output("pdftotext", Pdf("encrypted.pdf") + " -"));
+        Assert.False(v.PDFExtractText(Pdf("encrypted.pdf"), Pdf("enc.txt"), 1, 1, false, false));
         Assert.Equal("Page one Page two", Text(Pdf("encrypted.pdf"), "-upw user "));
     }
 
@@ -111,6 +113,7 @@ public class PdfEditTests
         Assert.False(v.PDFExportText(Pdf("loaded.txt"), 1, 0));
         Assert.Equal(0, v.LoadMultiPage(file, 1));
         Assert.True(v.PDFExportText(Pdf("loaded.txt"), 1, 2));
+        Assert.Equal(0, v.PDFFormFieldsCount());
         Assert.Equal("Pageone", File.ReadAllText(Pdf("loaded.txt")).Replace(" ", ""));
     }
 
@@ -130,9 +133,10 @@ public class PdfEditTests
         Assert.Equal(new short[] { 0, 1 }, new[] { v.PDFFormFieldsIsCheck(1), v.PDFFormFieldsCboListBoxIndex(2) });
         Assert.True(v.PDFFormFieldsSetText(0, "Bob"));
         Assert.True(v.PDFFormFieldsSetChecked(1, 1));
-        Assert.True(v.PDFFormFieldsSetCboListBoxIndex(2, 2));
         Assert.False(v.PDFFormFieldsSetCboListBoxIndex(2, 3));
         Assert.False(v.PDFFormFieldsSetChecked(0, 1));
+        v.PDFFormFieldsUpdate(Pdf("filled.pdf"), 9);
+        Assert.True(v.PDFFormFieldsSetCboListBoxIndex(2, 2));
         v.PDFFormFieldsUpdate(Pdf("filled.pdf"), 1);
         Assert.Equal(0, v.LoadMultiPage(Pdf("filled.pdf"), 1));
         Assert.Equal(new[] { "Bob", "1", "2" }, new[] { v.PDFFormFieldsText(0), v.PDFFormFieldsIsCheck(1).ToString(), v.PDFFormFieldsCboListBoxIndex(2).ToString() });

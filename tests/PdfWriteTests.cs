@@ -53,6 +53,7 @@ public class PdfWriteTests
         Assert.Equal(0, v.PDFAddImageFromFile(Pdf("none.png")));
         Assert.True(v.PDFDrawImage(1, v.PDFAddImageFromFile(Viewer.File("stamp.png")), 120, 20, 0.5, 0.5));
         var annotated = Pdf("annotated.pdf");
+        Assert.False(v.SavePDF(Pdf("none/a.pdf"), false));
         Assert.True(v.SavePDF(annotated, false));
         Assert.Equal("Centred\n\n\fAnnotated\n\n\f", Viewer.Output("pdftotext", annotated + " -"));
         Assert.Contains("DejaVu Sans,Bold", Viewer.Output("pdffonts", annotated));
@@ -77,10 +78,11 @@ public class PdfWriteTests
         Assert.True(v.PDFWriterDrawImage(2, Viewer.File("writer.png"), 300, 300, 1, 1));
         Assert.False(v.PDFWriterDrawImage(2, Pdf("none.png"), 300, 300, 1, 1));
         var file = Pdf("written.pdf");
+        Assert.False(v.PDFWriterCreatePDF(Pdf("none/w.pdf"), "", "", "", "", "", ""));
         Assert.True(v.PDFWriterCreatePDF(file, "Creator", "Author", "Title", "Subject", "Keywords", "Producer"));
         Assert.Matches("Title: +Title\n(.|\n)*Author: +Author\n(.|\n)*Pages: +2\n(.|\n)*Page size: +595 x 842 pts \\(A4\\)", Viewer.Output("pdfinfo", file));
-        Assert.Equal("First page\n\n\fSecond page\n\n\f", Viewer.Output("pdftotext", file + " -"));
         v.PDFWriterClearAll();
         Assert.False(v.PDFWriterCreatePDF(file, "", "", "", "", "", ""));
+        Assert.Equal("First page\n\n\fSecond page\n\n\f", Viewer.Output("pdftotext", file + " -"));
     }
 }

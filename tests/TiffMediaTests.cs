@@ -62,11 +62,11 @@ public class TiffMediaTests
         Assert.True(v.TIFExportPages(file, 1, 2, dir));
         Assert.Equal(new[] { 40 }, Viewer.Widths(Path.Combine(dir, "lzw_2.tif")));
         Assert.False(v.TIFExportPages(file, 2, 3, dir));
-        var bmp = Path.Combine(Viewer.Dir, "export.bmp");
-        Assert.Equal(0, v.ExportTIF(file, bmp, "BMP", 2, 1));
-        using (var b = new Bitmap(bmp)) Assert.Equal(PixelFormat.Format1bppIndexed, b.PixelFormat);
-        Assert.Equal(-1, v.ExportTIF(file, bmp, "BMP", 3, 1));
-        Assert.Equal(-1, v.ExportTIF(file, bmp, "BMP", 1, 7));
+        var png = Path.Combine(Viewer.Dir, "export.png");
+        Assert.Equal(0, v.ExportTIF(file, png, "PNG", 2, 24));
+        using (var b = new Bitmap(png)) Assert.Equal(PixelFormat.Format24bppRgb, b.PixelFormat);
+        Assert.Equal(-1, v.ExportTIF(file, png, "PNG", 3, 1));
+        Assert.Equal(-1, v.ExportTIF(file, png, "PNG", 1, 7));
     }
 
     [Fact]
@@ -105,6 +105,7 @@ public class TiffMediaTests
         Assert.Equal("Value", v.DICOMGetTagsSubItemName(i, 2));
         Assert.Equal("Test^One", v.DICOMGetTagsSubItemValue(i, 2));
         Assert.Equal(-1, v.DICOMGetTagsSubItemCount(v.DICOMGetTagsCount()));
+        Assert.NotEqual("SequenceDelimitationItem", v.DICOMGetTagsName(v.DICOMGetTagsCount() - 1));
     }
 
     [Fact]

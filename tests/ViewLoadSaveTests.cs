@@ -79,6 +79,7 @@ public class ViewLoadSaveTests
         Assert.True(v.WriteBinary(field));
         var other = Viewer.New();
         Assert.True(other.ReadBinary(field));
+        Assert.Equal(1852, v.Copy2PictureBox().Width);
         other.ImportFromPictureBox(v.Copy2PictureBox());
         Assert.Equal(70, Viewer.Saved(other).Width);
         Assert.True(v.Copy2Clipboard());
@@ -92,7 +93,7 @@ public class ViewLoadSaveTests
         foreach (var type in new[] { "BMP", "JPG", "PNG", "GIF", "TIF" })
             Assert.Equal(0, v.Save(Path.Combine(Viewer.Dir, "saved." + type), type));
         Assert.Equal(-1, v.Save(Path.Combine(Viewer.Dir, "saved.xyz"), "XYZ"));
-        Assert.Equal(-1, v.Save("", "PNG"));
+        Assert.Equal(-1, v.Save(Path.Combine(Viewer.Dir, "none", "x.png"), "PNG"));
         Assert.Equal(-1, Viewer.New().Save(Path.Combine(Viewer.Dir, "empty.png"), "PNG"));
         var sized = Path.Combine(Viewer.Dir, "sized.png");
         Assert.Equal(0, v.SaveBySize(sized, "PNG", 40, 20));
