@@ -1,9 +1,6 @@
 namespace SCRIBBLELib
 {
-    /// <summary>
-    /// The turns that RotateMultiPage and RotateMultiPageOnly take, one for each of Rotate90,
-    /// Rotate180 and Rotate270. The dispatch call passes only the underlying number.
-    /// </summary>
+    /// <summary>The turns RotateMultiPage and RotateMultiPageOnly take.</summary>
     public enum ROTATE_TYPE
     {
         ROTATE_90 = 0,

@@ -1,5 +1,4 @@
-// Stand-in viewer control: colour and effect filters on the current page, borders,
-// conversions to another pixel format, and whether the page is blank, by its ink coverage.
+// Stand-in viewer control: filters, borders, pixel formats and blank page detection.
 namespace SCRIBBLELib
 {
     using System;
@@ -55,7 +54,7 @@ namespace SCRIBBLELib
             Map(c => { int g = Luma(c.ToArgb()); return Rgb(g + (c.R - g) * k, g + (c.G - g) * k, g + (c.B - g) * k); });
         }
 
-        /// <summary>Colours the page in the given colour's hue: each pixel's grey level scales that colour.</summary>
+        /// <summary>Each pixel's grey level scales the given colour.</summary>
         public void Hue(short iRed, short iGreen, short iBlue) { Map(c => { double g = Luma(c.ToArgb()) / 255.0; return Rgb(g * iRed, g * iGreen, g * iBlue); }); }
 
         public void Gamma(double iValue)
@@ -93,7 +92,7 @@ namespace SCRIBBLELib
             Filter((px, w, h, x, y) => At(px, w, h, x + random.Next(-iValue, iValue + 1), y + random.Next(-iValue, iValue + 1)).ToArgb());
         }
 
-        /// <summary>Grey relief: the difference across the pixel in one of eight directions (0 east, counter-clockwise), times the strength.</summary>
+        /// <summary>Grey relief along one of eight directions (0 east, counter-clockwise).</summary>
         public void Emboss(short iValue, short iDirection)
         {
             double a = (iDirection & 7) * Math.PI / 4;
@@ -105,7 +104,7 @@ namespace SCRIBBLELib
             });
         }
 
-        /// <summary>Blocks of the given size: type 0 takes each block's mean colour, any other type its first pixel.</summary>
+        /// <summary>Type 0 takes each block's mean colour, any other type its first pixel.</summary>
         public void Mosaic(short iType, short iValue)
         {
             if (iValue < 1) return;
@@ -150,7 +149,7 @@ namespace SCRIBBLELib
             });
         }
 
-        /// <summary>Turns each pixel about the centre by the degrees given, fading to none at the edge of the inscribed circle.</summary>
+        /// <summary>The turn fades to none at the edge of the inscribed circle.</summary>
         public void Twirl(short iDegress)
         {
             Filter((px, w, h, x, y) =>
@@ -162,7 +161,7 @@ namespace SCRIBBLELib
             });
         }
 
-        /// <summary>Adds random values up to the strength: type 0 to each channel apart, any other type the same to all.</summary>
+        /// <summary>Type 0 adds to each channel apart, any other type the same to all.</summary>
         public void Noise(short iValue, short iType)
         {
             var random = new Random(iValue);
@@ -216,10 +215,7 @@ namespace SCRIBBLELib
 
         public void ConvertTo8bppGrayScale() { ToIndexed(PixelFormat.Format8bppIndexed, Enumerable.Range(0, 256).Select(i => Color.FromArgb(i, i, i)).ToArray(), c => Luma(c.ToArgb())); }
 
-        /// <summary>
-        /// libgdiplus holds no 16-bit bitmaps, so the two 16-bit forms keep 24-bit pixels cut to
-        /// 5 bits a channel (6 for green in 565).
-        /// </summary>
+        /// <summary>libgdiplus holds no 16-bit bitmaps: 24-bit pixels cut to 5 bits a channel (6 for green in 565).</summary>
         public void ConvertTo16bppRGB555() { Map(c => Color.FromArgb(c.R & 0xF8, c.G & 0xF8, c.B & 0xF8)); To(PixelFormat.Format24bppRgb); }
 
         public void ConvertTo16bppRGB565() { Map(c => Color.FromArgb(c.R & 0xF8, c.G & 0xFC, c.B & 0xF8)); To(PixelFormat.Format24bppRgb); }
@@ -274,10 +270,7 @@ namespace SCRIBBLELib
 
         public bool BlankPageIsBlank(double iConfidence) { return Current != null && BlankPageGetConfidence() >= iConfidence; }
 
-        /// <summary>
-        /// The percentage of pixels that are not ink, ink being 64 levels darker than the page's mean
-        /// brightness: 100 for a page of one colour, lower the more is written on it.
-        /// </summary>
+        /// <summary>The percentage of pixels not 64 levels darker than the page's mean brightness.</summary>
         public double BlankPageGetConfidence()
         {
             if (Current == null) return 0;

@@ -1,5 +1,4 @@
-// Stand-in viewer control: loading from a file, stream, bytes, URL, picture, clipboard or
-// field; a loaded PSD file's layer records, whose images ImageMagick decodes.
+// Stand-in viewer control: loading, and the layers of a loaded PSD file.
 namespace SCRIBBLELib
 {
     using System;

@@ -1,5 +1,4 @@
-// Stand-in viewer control: Word and PowerPoint files, written with the Open XML SDK anew
-// after each call, since no call closes them.
+// Stand-in viewer control: Word and PowerPoint files through the Open XML SDK, rewritten after each call.
 namespace SCRIBBLELib
 {
     using System;

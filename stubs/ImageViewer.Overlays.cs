@@ -1,5 +1,4 @@
-// Stand-in viewer control: overlays (shapes, images, text) painted over the page and burnt
-// in when it is saved, and the text styles that DrawText reads.
+// Stand-in viewer control: overlays painted over the page and burnt in when it is saved.
 namespace SCRIBBLELib
 {
     using System;

@@ -1,7 +1,5 @@
-// Stand-in viewer control: PDF files, written with PDFsharp from images, the annotated held
-// pages and the writer's pages, with the passwords and permissions set (DejaVu fonts); loaded as
-// pages pdftoppm renders at 72 dpi (a pixel is a point); edited with PDFsharp; their text and
-// images read by PdfPig. Positions are in points from a page's top left; pages count from 1.
+// Stand-in viewer control: PDFs written and edited with PDFsharp (DejaVu fonts), read with PdfPig,
+// rendered by pdftoppm at 72 dpi. Positions are in points from a page's top left; pages count from 1.
 namespace SCRIBBLELib
 {
     using System;
@@ -141,7 +139,7 @@ namespace SCRIBBLELib
             catch (IOException) { return false; }
         }
 
-        /// <summary>PDFsharp saves a document once: it is saved to memory and opened again, in its place and as the copy returned.</summary>
+        /// <summary>PDFsharp saves a document once: it is saved to memory and opened twice.</summary>
         static PdfDocument Copy(ref PdfDocument doc)
         {
             var bytes = new MemoryStream();
@@ -354,7 +352,7 @@ namespace SCRIBBLELib
             return SavePlain(doc, output);
         }
 
-        /// <summary>Pages from..to (to -1 for the last; may be empty) of each file in turn; null for a bad file or range.</summary>
+        /// <summary>Pages from..to (-1: the last) of each file in turn; null for a bad file or range.</summary>
         static PdfDocument Concat(params (string file, int from, int to)[] parts)
         {
             var doc = new PdfDocument();

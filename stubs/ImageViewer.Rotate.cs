@@ -1,5 +1,4 @@
-// Stand-in viewer control: rotating the current page or every page, deskewing, the
-// selection, cropping, border removal and the page's backup.
+// Stand-in viewer control: rotation, deskew, selection, cropping and the page's backup.
 namespace SCRIBBLELib
 {
     using System;
@@ -85,10 +84,7 @@ namespace SCRIBBLELib
             Invalidate();
         }
 
-        /// <summary>
-        /// Finds the angle at which the dark pixels line up best in rows (the sharpest horizontal
-        /// projection), turns the page back by it on white and returns it in degrees.
-        /// </summary>
+        /// <summary>Turns the page back by the angle at which dark pixels line up best in rows.</summary>
         public double DeSkew()
         {
             if (Current == null) return 0;

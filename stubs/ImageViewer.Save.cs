@@ -1,6 +1,5 @@
-// Stand-in viewer control: saving the current page, handing it out as a picture, bitmap
-// handle, clipboard contents or field bytes, printing it (under Mono, to a CUPS queue), and its
-// Exif tags, read from a loaded JPEG and written into the JPEG Save writes (libgdiplus does neither).
+// Stand-in viewer control: saving and handing out the page, printing (to a CUPS queue under Mono)
+// and Exif tags, which libgdiplus neither reads nor writes.
 namespace SCRIBBLELib
 {
     using System;

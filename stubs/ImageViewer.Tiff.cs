@@ -1,6 +1,5 @@
-// Stand-in viewer control: the TIFF list and TIFF file edits (libgdiplus can't add frames, so
-// ImageMagick's convert joins pages, keeping their compression; -scene 0 numbers them from 0),
-// and DICOM files, through dcmtk (dcmdump for tags, dcmj2pnm for frames).
+// Stand-in viewer control: the TIFF list and TIFF edits through ImageMagick's convert (libgdiplus
+// can't add frames), and DICOM files through dcmtk.
 namespace SCRIBBLELib
 {
     using System;
@@ -162,7 +161,7 @@ namespace SCRIBBLELib
 
         public bool DICOMDisplayAllFrame(int iElapse) { return DICOMDisplayAllFrameStartFrom(0, iElapse); }
 
-        /// <summary>Shows each frame from the start frame to the last, iElapse milliseconds apart, and returns on the last.</summary>
+        /// <summary>Returns after showing the last frame.</summary>
         public bool DICOMDisplayAllFrameStartFrom(short iStartFrameIndex, int iElapse)
         {
             if (frames == null || iStartFrameIndex < 0 || iStartFrameIndex >= frames.Count) return false;

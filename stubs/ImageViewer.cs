@@ -1,7 +1,6 @@
-// Stand-in for the native image viewer control, which cannot be had here: a Windows Forms control
-// that keeps the state the _DImageViewer comments describe and does each member's work itself with
-// System.Drawing, or hands it on to a served package or program. This file holds the shared state,
-// the painting, viewing (zoom, scrolling, pages) and the helpers the other parts of the class use.
+// Stand-in for the native image viewer control, which can't be had here: a Windows Forms control
+// keeping the state the _DImageViewer comments describe. This part: shared state, painting, viewing
+// and the helpers the other parts use.
 namespace SCRIBBLELib
 {
     using System;

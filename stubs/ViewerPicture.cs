@@ -1,5 +1,4 @@
-// Stand-in for the OLE picture object the native control hands out: a bitmap handle of the
-// viewer's table, as Copy2PictureBox makes it and ImportFromPictureBox reads it.
+// Stand-in for the OLE picture the native control hands out: a bitmap handle of the viewer's table.
 namespace SCRIBBLELib
 {
     using System;

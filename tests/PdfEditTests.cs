@@ -6,7 +6,6 @@ public class PdfEditTests
 {
     static string Pdf(string name) { return Path.Combine(Viewer.Dir, name); }
 
-    /// <summary>An A4 page reading "Page one" and an A5 page reading "Page two", made with the PDF writer.</summary>
     static string TwoPages(string name)
     {
         var v = Viewer.New();

@@ -108,7 +108,6 @@ public class ViewLoadSaveTests
         v.DeleteBitmapHandle(handle);
     }
 
-    /// <summary>A COM IStream over bytes, as a host would pass one.</summary>
     class ComStream : IStream
     {
         readonly MemoryStream data;

@@ -1,5 +1,4 @@
-// Helpers for the tests: a viewer control hosted in a shown Form, as a program hosts it, and small
-// images the tests draw themselves.
+// Test helpers: a viewer control in a shown Form, as a program hosts it, and images the tests draw.
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -22,7 +21,6 @@ static class Viewer
         return viewer;
     }
 
-    /// <summary>A white image with a red square in its top-left corner and a blue one at its bottom right.</summary>
     public static Bitmap Marked(int w = 80, int h = 60)
     {
         var b = new Bitmap(w, h);
@@ -42,7 +40,6 @@ static class Viewer
         return path;
     }
 
-    /// <summary>A TIFF of as many pages as widths given, page i being Marked(widths[i]), made by ImageMagick.</summary>
     public static string Tiff(string name, params int[] widths)
     {
         var path = Path.Combine(Dir, name);
@@ -61,7 +58,6 @@ static class Viewer
         return p.ExitCode == 0 ? output : null;
     }
 
-    /// <summary>The width of each page of an image file, as the viewer loads them.</summary>
     public static int[] Widths(string file)
     {
         var v = New();
