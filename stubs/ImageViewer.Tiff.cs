@@ -99,7 +99,7 @@ namespace SCRIBBLELib
         public short ExportTIF(string strInputFile, string strOutputFile, string strFileType, short iPageNo, short iBpp)
         {
             var format = Format(strFileType);
-            var depth = iBpp == 1 ? "-monochrome" : iBpp == 4 ? "( netscape: -colors 16 -write mpr:p +delete ) +dither -remap mpr:p" : iBpp == 8 ? "+dither -remap netscape:"
+            var depth = iBpp == 1 ? "-monochrome" : iBpp == 4 ? "-alpha off ( netscape: -posterize 2 -write mpr:p +delete ) +dither -remap mpr:p" : iBpp == 8 ? "-alpha off +dither -remap netscape:"
                 : iBpp == 24 ? "-type TrueColor" : iBpp == 32 ? "-type TrueColorAlpha" : null;
             if (format == null || depth == null || iPageNo < 1 || iPageNo > TiffPages(strInputFile)) return -1;
             int bits = Math.Min(8, (int)iBpp);

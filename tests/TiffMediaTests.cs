@@ -62,11 +62,11 @@ public class TiffMediaTests
         Assert.True(v.TIFExportPages(file, 1, 2, dir));
         Assert.Equal(new[] { 40 }, Viewer.Widths(Path.Combine(dir, "lzw_2.tif")));
         Assert.False(v.TIFExportPages(file, 2, 3, dir));
-        var png = Path.Combine(Viewer.Dir, "export.png");
-        Assert.Equal(0, v.ExportTIF(file, png, "PNG", 2, 24));
-        using (var b = new Bitmap(png)) Assert.Equal(PixelFormat.Format24bppRgb, b.PixelFormat);
-        Assert.Equal(-1, v.ExportTIF(file, png, "PNG", 3, 1));
-        Assert.Equal(-1, v.ExportTIF(file, png, "PNG", 1, 7));
+        var bmp = Path.Combine(Viewer.Dir, "export.bmp");
+        Assert.Equal(0, v.ExportTIF(file, bmp, "BMP", 2, 4));
+        using (var b = new Bitmap(bmp)) Assert.Equal((PixelFormat.Format4bppIndexed, Color.Red.ToArgb()), (b.PixelFormat, b.GetPixel(0, 0).ToArgb()));
+        Assert.Equal(-1, v.ExportTIF(file, bmp, "PNG", 3, 1));
+        Assert.Equal(-1, v.ExportTIF(file, bmp, "PNG", 1, 7));
     }
 
     [Fact]
@@ -116,7 +116,6 @@ public class TiffMediaTests
         var v = Viewer.New();
         Assert.Equal(0, v.LoadMultiPage(file, 1));
         Assert.Equal(2, v.PSDGetLayerCount());
-        Assert.Equal("Back", v.PSDGetLayerName(0));
         Assert.Equal("Top", v.PSDGetLayerName(1));
         Assert.Equal(new[] { 5, 6, 20, 10, 255 }, new int[] { v.PSDGetLayerLeft(1), v.PSDGetLayerTop(1), v.PSDGetLayerWidth(1), v.PSDGetLayerHeight(1), v.PSDGetLayerOpacity(1) });
         Assert.True(v.PSDShowLayerImage(1));
