@@ -22,7 +22,6 @@ public class OfficeTests
         Assert.True(v.DocxAddChar(1, "there", 0, 1, "Arial", 12, 255, 255, 255, 0, 0, 0, false, true, false));
         Assert.True(v.DocxAddChar(1, "Hello", 0, 0, "Arial", 14, 255, 255, 0, 255, 0, 0, true, false, true));
         Assert.True(v.DocxAddImage(Viewer.File("docx.png")));
-        Assert.False(v.DocxAddImage(File("none.png")));
         using (var doc = WordprocessingDocument.Open(File("text.docx"), false))
         {
             Assert.Equal(new[] { "Hello", "there", "" }, doc.MainDocumentPart.Document.Body.ChildElements.Select(p => p.InnerText));

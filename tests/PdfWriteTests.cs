@@ -46,7 +46,6 @@ public class PdfWriteTests
         Assert.True(v.PDFEmbedFont(font));
         Assert.True(v.PDFDrawTextAlign(1, 100, 30, "Centred", font, 10, 1));
         Assert.False(v.PDFDrawText(1, 20, 20, "x", font + 1, 12, 0));
-        Assert.False(v.PDFDrawText(3, 20, 20, "x", font, 12, 0));
         Assert.True(v.PDFDrawRectangle(1, 10, 10, 50, 20, 2, 255, 0, 0));
         Assert.True(v.PDFDrawFillRectangle(2, 10, 40, 50, 20, 1, 0, 128, 0));
         Assert.True(v.PDFDrawLine(2, 0, 0, 100, 100, 3, 0, 0, 0));

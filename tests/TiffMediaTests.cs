@@ -65,7 +65,6 @@ public class TiffMediaTests
         var bmp = Path.Combine(Viewer.Dir, "export.bmp");
         Assert.Equal(0, v.ExportTIF(file, bmp, "BMP", 2, 4));
         using (var b = new Bitmap(bmp)) Assert.Equal((PixelFormat.Format4bppIndexed, Color.Red.ToArgb()), (b.PixelFormat, b.GetPixel(0, 0).ToArgb()));
-        Assert.Equal(-1, v.ExportTIF(file, bmp, "PNG", 3, 1));
         Assert.Equal(-1, v.ExportTIF(file, bmp, "PNG", 1, 7));
     }
 

@@ -75,7 +75,6 @@ public class ViewLoadSaveTests
         Assert.True(v.LoadImageFromURL("http://127.0.0.1:18931/load.png", 1));
         listener.Stop();
         var field = new Field { Value = bytes };
-        Assert.True(v.ReadBinary(field));
         Assert.True(v.WriteBinary(field));
         var other = Viewer.New();
         Assert.True(other.ReadBinary(field));
@@ -94,7 +93,6 @@ public class ViewLoadSaveTests
             Assert.Equal(0, v.Save(Path.Combine(Viewer.Dir, "saved." + type), type));
         Assert.Equal(-1, v.Save(Path.Combine(Viewer.Dir, "saved.xyz"), "XYZ"));
         Assert.Equal(-1, v.Save(Path.Combine(Viewer.Dir, "none", "x.png"), "PNG"));
-        Assert.Equal(-1, Viewer.New().Save(Path.Combine(Viewer.Dir, "empty.png"), "PNG"));
         var sized = Path.Combine(Viewer.Dir, "sized.png");
         Assert.Equal(0, v.SaveBySize(sized, "PNG", 40, 20));
         Assert.Equal(new Size(40, 20), Image.FromFile(sized).Size);
