@@ -57,7 +57,7 @@ namespace SCRIBBLELib
             bool fill = kind.StartsWith("Fill");
             g.SmoothingMode = a[last] == "True" ? SmoothingMode.AntiAlias : SmoothingMode.None;
             var color = kind == "TexturedLine" ? Color.Empty : Color.FromArgb(alpha, Ole(uint.Parse(a[last - 2])));
-            using (var brush = kind == "TexturedLine" ? new TextureBrush(WithAlpha(ImageFile(a[last - 2]), alpha, null)) : (Brush)new SolidBrush(color))
+            using (var brush = kind == "TexturedLine" && ImageFile(a[last - 2]) is Image t ? new TextureBrush(WithAlpha(t, alpha, null)) : (Brush)new SolidBrush(color))
             using (var pen = new Pen(brush, fill ? 1 : f(p)) { DashStyle = fill ? 0 : (DashStyle)f(p + 1) })
                 switch (kind)
                 {
@@ -84,7 +84,7 @@ namespace SCRIBBLELib
                 path.AddString(a[2], new FontFamily(a[5]), 0, f(6) * 96 / 72, new PointF(f(0), f(1)), format);
                 if (a[12] != "") using (var back = new SolidBrush(Ole(uint.Parse(a[12])))) g.FillRectangle(back, path.GetBounds());
                 using (var brush = a[8] != "-1" ? new HatchBrush((HatchStyle)f(8), Ole(uint.Parse(a[9])), Ole(uint.Parse(a[10])))
-                    : a[11] != "" ? new TextureBrush(ImageFile(a[11])) : (Brush)new SolidBrush(Ole(uint.Parse(a[7]))))
+                    : ImageFile(a[11]) is Image t ? new TextureBrush(t) : (Brush)new SolidBrush(Ole(uint.Parse(a[7]))))
                     g.FillPath(brush, path);
                 if (a[13] != "") using (var pen = new Pen(Ole(uint.Parse(a[13])))) g.DrawPath(pen, path);
             }

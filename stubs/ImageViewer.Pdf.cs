@@ -157,7 +157,7 @@ namespace SCRIBBLELib
 
         public bool SavePDF(string strOutputPDFFile, bool bFastWebAccess) { return SaveHeld(strOutputPDFFile, bFastWebAccess, security); }
 
-        PdfDocument Held() { return Current == null ? null : pdf != null ? PdfReader.Open(new MemoryStream(pdf), PdfDocumentOpenMode.Modify) : FromImages(pages); }
+        PdfDocument Held() { return Current == null ? null : pdf != null ? Modifiable(pdf) : FromImages(pages.Select((p, i) => i == current ? Composite() : p)); }
 
         bool SaveHeld(string file, bool fastWeb, Security sec)
         {
@@ -340,6 +340,12 @@ namespace SCRIBBLELib
             var bytes = ReadFile(file);
             try { return bytes == null ? null : PdfReader.Open(new MemoryStream(bytes), mode); }
             catch (Exception e) when (e is PdfSharpException || e is InvalidOperationException || e is IOException) { return null; }
+        }
+
+        static PdfDocument Modifiable(byte[] bytes)
+        {
+            try { return PdfReader.Open(new MemoryStream(bytes), PdfDocumentOpenMode.Modify); }
+            catch (PdfSharpException) { return null; }
         }
 
         static bool SavePlain(PdfDocument doc, string file) { return doc != null && Save(doc, file, false, new Security()); }
@@ -580,9 +586,9 @@ namespace SCRIBBLELib
             if (formOf != pdf)
             {
                 formOf = pdf;
-                form = PdfReader.Open(new MemoryStream(pdf), PdfDocumentOpenMode.Modify);
+                form = Modifiable(pdf);
             }
-            var fields = form.Internals.Catalog.Elements.ContainsKey("/AcroForm") ? form.AcroForm.Fields : null;
+            var fields = form?.Internals.Catalog.Elements.ContainsKey("/AcroForm") == true ? form.AcroForm.Fields : null;
             return fields != null && index >= 0 && index < fields.Count ? fields[index] : null;
         }
 

@@ -135,9 +135,9 @@ namespace SCRIBBLELib
             var v = t.Item4;
             if (t.Item2 == 2) return Encoding.ASCII.GetString(v).TrimEnd('\0');
             int size = typeSizes[t.Item2];
+            Func<int, long> n = o => t.Item2 == 9 || t.Item2 == 10 ? BitConverter.ToInt32(v, o) : BitConverter.ToUInt32(v, o);
             return string.Join(" ", Enumerable.Range(0, v.Length / size).Select(i =>
-                size == 2 ? BitConverter.ToUInt16(v, 2 * i).ToString() : size == 4 ? BitConverter.ToUInt32(v, 4 * i).ToString()
-                : size == 8 ? BitConverter.ToUInt32(v, 8 * i) + "/" + BitConverter.ToUInt32(v, 8 * i + 4) : v[i].ToString()));
+                size == 2 ? BitConverter.ToUInt16(v, 2 * i).ToString() : size == 4 ? n(4 * i).ToString() : size == 8 ? n(8 * i) + "/" + n(8 * i + 4) : v[i].ToString()));
         }
 
         /// <summary>Sets a tag, named as GetExifTagsName names it or as 0xNNNN, to an ASCII value.</summary>
@@ -180,7 +180,7 @@ namespace SCRIBBLELib
 
         void WriteExif(string jpegFile)
         {
-            var tags = exif.Where(t => t.Item1 != 0x8769).ToList();
+            var tags = exif.Where(t => !new[] { 0x8769, 0x8825, 0xA005 }.Contains(t.Item1)).ToList();
             var tiff = new MemoryStream();
             var w = new BinaryWriter(tiff);
             w.Write(new byte[] { (byte)'I', (byte)'I', 42, 0, 8, 0, 0, 0 });

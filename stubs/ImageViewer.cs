@@ -79,6 +79,7 @@ namespace SCRIBBLELib
             current = page - 1;
             pageOnly = -1;
             pdf = null;
+            exif.Clear();
             backup = To32(Current);
             selection = Rectangle.Empty;
             scroll = Point.Empty;
@@ -99,7 +100,7 @@ namespace SCRIBBLELib
 
         static List<Bitmap> ReadPages(byte[] bytes)
         {
-            var img = (Bitmap)Image.FromStream(new MemoryStream(bytes));
+            var img = Image.FromStream(new MemoryStream(bytes));
             var dim = new FrameDimension(img.FrameDimensionsList[0]);
             int n = img.GetFrameCount(dim);
             var list = new List<Bitmap>();

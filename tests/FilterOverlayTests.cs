@@ -106,6 +106,8 @@ public class FilterOverlayTests
         Assert.Equal("Artist", back.GetExifTagsName(0));
         Assert.Equal("Ann Example", back.GetExifTagsValue(0));
         Assert.Equal("0x9286", back.GetExifTagsName(1));
+        back.ImportFromPictureBox(v.Copy2PictureBox());
+        Assert.Equal(0, back.GetExifTagsCount());
     }
 
     [Fact]
@@ -147,6 +149,8 @@ public class FilterOverlayTests
         v.ClearDrawFillRectangle();
         Assert.Equal(0, v.GetCountDrawFillRectangle());
         Assert.Equal(2, v.GetCountDrawImage());
+        File.Delete(texture);
+        Viewer.Saved(v);
     }
 
     [Fact]

@@ -30,6 +30,8 @@ public class PdfWriteTests
         Assert.Matches("R = 2(.|\n)*print low resolution: not allowed", Viewer.Output("qpdf", "--show-encryption " + file));
         Assert.True(v.SavePDFWithPermissions(file, false, 1, true, true, false, true, true, true, true));
         Assert.Matches("R = 3(.|\n)*print high resolution: allowed(.|\n)*modify other: not allowed", Viewer.Output("qpdf", "--show-encryption --password=owner " + file));
+        Assert.Equal(0, v.LoadMultiPage(file, 1));
+        Assert.Equal(0, v.PDFFormFieldsCount());
     }
 
     [Fact]

@@ -65,7 +65,7 @@ public class ViewLoadSaveTests
         Assert.True(v.LoadFromStream(new MemoryStream(bytes)));
         Assert.True(v.LoadFromStream(new ComStream(bytes)));
         Assert.False(v.LoadFromStream("not a stream"));
-        Assert.True(v.LoadFromByteArray(bytes));
+        Assert.True(v.LoadFromByteArray(Convert.FromBase64String("AQAJAAADDAAAAAAAAwAAAAAAAwAAAAAA")));
         Assert.False(v.LoadFromByteArray(new byte[] { 1, 2, 3 }));
         Assert.True(v.LoadImageFromURL(new Uri(file).AbsoluteUri, 1));
         var listener = new HttpListener();
