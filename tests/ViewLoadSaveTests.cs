@@ -6,7 +6,6 @@ using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
 using System.Threading;
 using System.Windows.Forms;
-using SCRIBBLELib;
 using Xunit;
 
 public class ViewLoadSaveTests
