@@ -56,14 +56,14 @@ namespace SCRIBBLELib
             return b;
         }
 
-        static RotateFlipType Flip(ROTATE_TYPE type)
+        static RotateFlipType Rotation(ROTATE_TYPE type)
         {
             return type == ROTATE_TYPE.ROTATE_90 ? RotateFlipType.Rotate90FlipNone : type == ROTATE_TYPE.ROTATE_180 ? RotateFlipType.Rotate180FlipNone : RotateFlipType.Rotate270FlipNone;
         }
 
         public void RotateMultiPage(ROTATE_TYPE iRotateType)
         {
-            for (int i = 0; i < pages.Count; i++) pages[i] = Turned(pages[i], Flip(iRotateType));
+            for (int i = 0; i < pages.Count; i++) pages[i] = Turned(pages[i], Rotation(iRotateType));
             Invalidate();
         }
 
@@ -73,7 +73,7 @@ namespace SCRIBBLELib
             ClearRotateMultiPageOnly();
             rotatedOnly = iPage - 1;
             rotatedOnlyOriginal = pages[rotatedOnly];
-            pages[rotatedOnly] = Turned(rotatedOnlyOriginal, Flip(iRotateType));
+            pages[rotatedOnly] = Turned(rotatedOnlyOriginal, Rotation(iRotateType));
             Invalidate();
         }
 

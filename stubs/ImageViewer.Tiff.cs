@@ -22,7 +22,7 @@ namespace SCRIBBLELib
             return true;
         }
 
-        public bool SaveTIF(string strFileName) { return Pages(strFileName, tifs); }
+        public bool SaveTIF(string strFileName) { return ToTiff(strFileName, tifs); }
 
         public short GetTIFCount() { return (short)tifs.Count; }
 
@@ -40,22 +40,22 @@ namespace SCRIBBLELib
         public bool TIFDeletePage(string strFileName, short iPageNo)
         {
             int n = TiffPages(strFileName);
-            return n > 1 && iPageNo >= 1 && iPageNo <= n && Pages(strFileName, Range(strFileName, 1, iPageNo - 1).Concat(Range(strFileName, iPageNo + 1, n)));
+            return n > 1 && iPageNo >= 1 && iPageNo <= n && ToTiff(strFileName, Range(strFileName, 1, iPageNo - 1).Concat(Range(strFileName, iPageNo + 1, n)));
         }
 
-        public bool TIFMerge(string strTIFFile1, string strTIFFile2, string strOutputTIFFile) { return File.Exists(strTIFFile1) && File.Exists(strTIFFile2) && Pages(strOutputTIFFile, new[] { strTIFFile1, strTIFFile2 }); }
+        public bool TIFMerge(string strTIFFile1, string strTIFFile2, string strOutputTIFFile) { return File.Exists(strTIFFile1) && File.Exists(strTIFFile2) && ToTiff(strOutputTIFFile, new[] { strTIFFile1, strTIFFile2 }); }
 
         public bool TIFSplit(string strSourceTIFFile, short iStartFromPageNo, string strOutputTIFFile1, string strOutputTIFFile2)
         {
             int n = TiffPages(strSourceTIFFile);
-            return iStartFromPageNo >= 2 && iStartFromPageNo <= n && Pages(strOutputTIFFile1, Range(strSourceTIFFile, 1, iStartFromPageNo - 1))
-                && Pages(strOutputTIFFile2, Range(strSourceTIFFile, iStartFromPageNo, n));
+            return iStartFromPageNo >= 2 && iStartFromPageNo <= n && ToTiff(strOutputTIFFile1, Range(strSourceTIFFile, 1, iStartFromPageNo - 1))
+                && ToTiff(strOutputTIFFile2, Range(strSourceTIFFile, iStartFromPageNo, n));
         }
 
         public bool TIFAddPage(string strSourceTIFFile, short iInsertAtPageNo, string strAppendTIFFile)
         {
             int n = TiffPages(strSourceTIFFile);
-            return iInsertAtPageNo >= 1 && iInsertAtPageNo <= n + 1 && File.Exists(strAppendTIFFile) && Pages(strSourceTIFFile,
+            return iInsertAtPageNo >= 1 && iInsertAtPageNo <= n + 1 && File.Exists(strAppendTIFFile) && ToTiff(strSourceTIFFile,
                 Range(strSourceTIFFile, 1, iInsertAtPageNo - 1).Concat(new[] { strAppendTIFFile }).Concat(Range(strSourceTIFFile, iInsertAtPageNo, n)));
         }
 
@@ -66,7 +66,7 @@ namespace SCRIBBLELib
             var order = Range(strSourceTIFFile, 1, n).ToArray();
             order[iPage1 - 1] = Page(strSourceTIFFile, iPage2);
             order[iPage2 - 1] = Page(strSourceTIFFile, iPage1);
-            return Pages(strSourceTIFFile, order);
+            return ToTiff(strSourceTIFFile, order);
         }
 
         public bool TIFExportPages(string strSourceTIF, short iStartPage, short iEndPage, string strOutputDir)
@@ -74,7 +74,7 @@ namespace SCRIBBLELib
             if (iStartPage < 1 || iEndPage < iStartPage || iEndPage > TiffPages(strSourceTIF) || !Directory.Exists(strOutputDir)) return false;
             var name = Path.GetFileNameWithoutExtension(strSourceTIF);
             return Enumerable.Range(iStartPage, iEndPage - iStartPage + 1)
-                .All(p => Pages(Path.Combine(strOutputDir, name + "_" + p + ".tif"), new[] { Page(strSourceTIF, p) }));
+                .All(p => ToTiff(Path.Combine(strOutputDir, name + "_" + p + ".tif"), new[] { Page(strSourceTIF, p) }));
         }
 
         public short TIFGetCompressionInfo(string strSourceTIF)
@@ -93,7 +93,7 @@ namespace SCRIBBLELib
         public short TIFMergeMultiFiles(string strTIFFFileList, string strOutputTIFFile, string strDelimit)
         {
             var files = (strTIFFFileList ?? "").Split(new[] { strDelimit }, StringSplitOptions.RemoveEmptyEntries);
-            return (short)(files.All(File.Exists) && Pages(strOutputTIFFile, files) ? 0 : -1);
+            return (short)(files.All(File.Exists) && ToTiff(strOutputTIFFile, files) ? 0 : -1);
         }
 
         public short ExportTIF(string strInputFile, string strOutputFile, string strFileType, short iPageNo, short iBpp)
@@ -122,7 +122,7 @@ namespace SCRIBBLELib
 
         static IEnumerable<string> Range(string file, int first, int last) { return Enumerable.Range(first, Math.Max(0, last - first + 1)).Select(p => Page(file, p)); }
 
-        static bool Pages(string output, IEnumerable<string> inputs)
+        static bool ToTiff(string output, IEnumerable<string> inputs)
         {
             var args = inputs.ToList();
             if (args.Count == 0 || string.IsNullOrEmpty(output)) return false;
