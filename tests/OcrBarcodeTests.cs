@@ -5,7 +5,7 @@ using Xunit;
 
 public class OcrBarcodeTests
 {
-    static string Pdf(string name) { return Path.Combine(Viewer.Dir, name); }
+    static string File(string name) { return Path.Combine(Viewer.Dir, name); }
 
     [Fact]
     public void PrintedWordsAreRecognisedInAreaAsyncAndToFiles()
@@ -33,12 +33,12 @@ public class OcrBarcodeTests
         Assert.InRange(v.OCRGetRecognizedCharLeft(0), left - 2, left + 2);
         Assert.Equal(top, v.OCRGetRecognizedCharTop(0));
         v.OCRSetRect(0, 0, 0, 0);
-        Assert.Equal(0, v.OCR2SearchableTextFile(Pdf("ocr.txt"), 0, ""));
-        Assert.Equal(0, v.OCRTextFile2SearchablePDF(Pdf("ocr.txt"), Pdf("fromtext.pdf")));
-        Assert.Contains("HELLO WORLD", Viewer.Output("pdftotext", Pdf("fromtext.pdf") + " -"));
-        Assert.Equal(0, v.OCR2SearchablePDF(Pdf("ocr.pdf"), 0, ""));
-        Assert.Contains("HELLO WORLD", Viewer.Output("pdftotext", Pdf("ocr.pdf") + " -"));
-        Assert.Equal(-1, v.OCRTextFile2SearchablePDF(Pdf("none.txt"), Pdf("none.pdf")));
+        Assert.Equal(0, v.OCR2SearchableTextFile(File("ocr.txt"), 0, ""));
+        Assert.Equal(0, v.OCRTextFile2SearchablePDF(File("ocr.txt"), File("fromtext.pdf")));
+        Assert.Contains("HELLO WORLD", Viewer.Output("pdftotext", File("fromtext.pdf") + " -"));
+        Assert.Equal(0, v.OCR2SearchablePDF(File("ocr.pdf"), 0, ""));
+        Assert.Contains("HELLO WORLD", Viewer.Output("pdftotext", File("ocr.pdf") + " -"));
+        Assert.Equal(-1, v.OCRTextFile2SearchablePDF(File("none.txt"), File("none.pdf")));
     }
 
     [Fact]
@@ -49,9 +49,9 @@ public class OcrBarcodeTests
         v.BarCodeWriterSetValue("SCRIBBLE-128");
         v.BarCodeWriterSetOutputArea(400, 150);
         v.BarCodeWriterLeftTopPos(20, 30);
-        Assert.Equal(0, v.BarCodeWriterSave(Pdf("code128.png"), "PNG"));
+        Assert.Equal(0, v.BarCodeWriterSave(File("code128.png"), "PNG"));
         var w = Viewer.New();
-        Assert.Equal(0, w.LoadMultiPage(Pdf("code128.png"), 1));
+        Assert.Equal(0, w.LoadMultiPage(File("code128.png"), 1));
         Assert.Equal(1, w.BarCodeReadFullPage());
         Assert.Equal(new[] { "CODE_128", "SCRIBBLE-128" }, new[] { w.BarCodeGetType(0), w.BarCodeGetValue(0) });
         Assert.Equal(0, w.BarCodeReadByZone(0, 0, 15, 150));
@@ -62,14 +62,14 @@ public class OcrBarcodeTests
         Assert.Equal(1, v.BarCodeReadFullPage());
         Assert.Equal("5901234123457", v.BarCodeGetValue(0));
         v.BarCodeWriterSetValue("59012341234A");
-        Assert.Equal(-1, v.BarCodeWriterSave(Pdf("ean.png"), "PNG"));
+        Assert.Equal(-1, v.BarCodeWriterSave(File("ean.png"), "PNG"));
         Assert.NotEqual("", v.BarCodeWriterGetErrorMessage());
-        v.QRWriterSave(Pdf("qr.png"), "PNG", "https://example.org/q", 3, 5, 4, 0x00800000, 0x00FFFFFF, 4);
-        var qr = new Bitmap(Pdf("qr.png"));
+        v.QRWriterSave(File("qr.png"), "PNG", "https://example.org/q", 3, 5, 4, 0x00800000, 0x00FFFFFF, 4);
+        var qr = new Bitmap(File("qr.png"));
         Assert.Equal((37 + 8) * 4, qr.Width);
         Assert.Equal(Color.FromArgb(0, 0, 128).ToArgb(), qr.GetPixel(16, 16).ToArgb());
-        Assert.Equal(0, v.Image2PDF(Pdf("qr.png"), Pdf("qr.pdf")));
-        Assert.Equal(1, v.BarCodeReadPDFOpen(Pdf("qr.pdf")));
+        Assert.Equal(0, v.Image2PDF(File("qr.png"), File("qr.pdf")));
+        Assert.Equal(1, v.BarCodeReadPDFOpen(File("qr.pdf")));
         Assert.Equal(1, v.BarCodeReadPDFImageCount(1));
         Assert.Equal(1, v.BarCodeReadPDFScan(1, 0));
         Assert.Equal("https://example.org/q", v.BarCodeGetValue(0));
