@@ -58,7 +58,7 @@ namespace SCRIBBLELib
             g.SmoothingMode = a[last] == "True" ? SmoothingMode.AntiAlias : SmoothingMode.None;
             var color = kind == "TexturedLine" ? Color.Empty : Color.FromArgb(alpha, Ole(uint.Parse(a[last - 2])));
             using (var brush = kind == "TexturedLine" && ImageFile(a[last - 2]) is Image t ? new TextureBrush(WithAlpha(t, alpha, null)) : (Brush)new SolidBrush(color))
-            using (var pen = new Pen(brush, fill ? 1 : f(p)) { DashStyle = fill ? 0 : (DashStyle)f(p + 1) })
+            using (var pen = new Pen(brush, fill ? 1 : f(p)) { DashStyle = fill ? DashStyle.Solid : (DashStyle)f(p + 1) })
                 switch (kind)
                 {
                     case "Line": case "TexturedLine": g.DrawLine(pen, f(0), f(1), f(2), f(3)); break;
@@ -81,7 +81,7 @@ namespace SCRIBBLELib
             var format = new StringFormat { Alignment = (StringAlignment)Math.Max(0, Math.Min(2, f(4))) };
             using (var path = new GraphicsPath())
             {
-                path.AddString(a[2], new FontFamily(a[5]), 0, f(6) * 96 / 72, new PointF(f(0), f(1)), format);
+                path.AddString(a[2], new FontFamily(a[5]), (int)FontStyle.Regular, f(6) * 96 / 72, new PointF(f(0), f(1)), format);
                 if (a[12] != "") using (var back = new SolidBrush(Ole(uint.Parse(a[12])))) g.FillRectangle(back, path.GetBounds());
                 using (var brush = a[8] != "-1" ? new HatchBrush((HatchStyle)f(8), Ole(uint.Parse(a[9])), Ole(uint.Parse(a[10])))
                     : ImageFile(a[11]) is Image t ? new TextureBrush(t) : (Brush)new SolidBrush(Ole(uint.Parse(a[7]))))
